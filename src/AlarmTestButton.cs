@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class AlarmTestButton : MonoBehaviour {
+	public InputResponder resp;
+
+    public void Start() {
+        resp.delegates.mouseDown += EnableTestAlarm;
+    }
+
+	private void EnableTestAlarm() {
+        FunSDK.VPLog("onclick");
+		// The counters are declared inside the loop, so each alarm starts from zero. i 0..54 gives
+		// sec 5..59 at min 0, and every later i gives min 1, sec 0. The hour branches never run.
+		for(int i = 0; i < 2400; i++) {
+            int sec = 5 + i;
+			int min = 0;
+			int hr = 0 ;
+            int hour = 0 ;
+			int pm_am = 7;
+			int rep = 0 ;
+			
+            string name = "t " + (i);
+			
+			if (sec > 59)
+			{
+				sec = 0;
+				min = min + 1;
+			}
+			
+			if (min > 59)
+			{
+				min = 0;
+				hr = hr + 1;
+				iTween.PunchPosition (GameObject.Find ("SunFlare"), iTween.Hash ("amount", Camera.main.transform.up.normalized * 10, "time", 10.0f, "easetype", iTween.EaseType.easeOutBack));
+				
+			}
+			
+			if (hr > 11)
+			{
+				hr = 0;
+				hour = hour + 1;
+			}
+			
+			if (hour > 23){
+				hour = 0;
+			}
+			
+			AlarmScheduler.sharedInstance().setLocalAlarm("kiip", name, hour, min, sec);
+            FunSDK.VPLog("Set alarm: " + name);
+            
+        }
+
+        // Checked once, after all 2400 are queued.
+        AlarmScheduler.sharedInstance().VPCheckAlarmSent();
+		FunSDK.VPLog("Scheduled 2400 alarms (Test)");
+	}
+}

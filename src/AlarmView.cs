@@ -1,0 +1,95 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class AlarmView : MonoBehaviour
+{
+	public Alarm alarm;
+	public AlarmsListPage alarmsPage;
+	public tk2dTextMesh txtTime;
+	public tk2dTextMesh txtMeridian;
+	public tk2dTextMesh txtName;
+	public List<tk2dTextMesh> txtRepeat;
+	public Toggle toggle;
+	public InputResponder gameButton;
+	public tk2dSprite gameOnSprite;
+	public tk2dSprite gameOffSprite;
+	public InputResponder btnShowRemove;
+	public InputResponder btnRemove;
+	public InputResponder btnEdit;
+	public InputResponder btnBack;
+	
+	private bool removeVisible = false;
+	
+	void Start() 
+	{
+		btnShowRemove.onTouch = showRemove;
+		btnRemove.onTouch = removeAlarm;
+		btnEdit.onTouch = editAlarm;
+		btnBack.onTouch = () => showRemove(false);
+		
+		refresh();
+	}
+	
+	public void refresh()
+	{
+		bool hoursOnly = true;
+		
+		for (int i = 0; i < alarm.repeat.Count; i++)
+		{
+			if (alarm.repeat[i])
+				hoursOnly = false;
+		}
+		
+		setGameSprites(hoursOnly);
+	}
+	
+	public void setEditing(bool editing)
+	{
+		btnEdit.enabled = editing;
+		btnRemove.enabled = editing && removeVisible;
+		btnBack.enabled = editing && removeVisible;
+		
+		if (!editing)
+		{
+			showRemove(false);
+		}
+	}
+
+	public void setToggleVisible(bool v)
+	{
+		toggle.gameObject.SetActive(v);
+	}
+
+	public void showRemove()
+	{
+		showRemove(true);
+	}
+	
+	public void showRemove(bool rv)
+	{
+		removeVisible = rv;
+		btnRemove.enabled = btnEdit.enabled && removeVisible;
+		btnBack.enabled = btnEdit.enabled && removeVisible;
+		iTweener.MoveToLocalIfNot(gameObject, new Vector3(removeVisible ? -1.66f : 0.0f, 0.0f, 0.0f), 0.32f, Descriptor.EaseOutQuad);
+	}
+	
+	public void removeAlarm()
+	{
+		AlarmManager.removeAlarm(alarm);
+		
+		alarmsPage.removeAlarm(alarm);
+		
+		Destroy(gameObject);
+	}
+
+	public void editAlarm()
+	{
+		alarmsPage.editAlarm(alarm);
+	}
+	
+	private void setGameSprites(bool on)
+	{
+		gameOnSprite.color = on ? new Color(1.0f, 1.0f, 1.0f, 1.0f) : new Color(1.0f, 1.0f, 1.0f, 0.3f);
+		gameOffSprite.color = !on ? new Color(1.0f, 1.0f, 1.0f, 1.0f) : new Color(1.0f, 1.0f, 1.0f, 0.5f);
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class PageView : MonoBehaviour 
+{
+	public virtual void onShow()
+	{
+
+	}
+
+	public virtual void onHide()
+	{
+
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SpinnerRow : MonoBehaviour 
+{
+	public tk2dTextMesh text;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TabBar : MonoBehaviour 
+{
+	void Start()
+	{
+
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+
+public class Vibrator : MonoBehaviour {
+	/// <summary>
+	/// Static, so it is shared by every instance.
+	/// </summary>
+	public static bool VIBRATION_ENABLED = true;
+
+	public Vibrator(){
+
+	}
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	/// <summary>
+	/// Yields exactly one frame.
+	/// </summary>
+	IEnumerator waitFrame(){
+		yield return null;
+	}
+}
