@@ -58,6 +58,7 @@ public class AlarmController : MonoBehaviour {
 	/// </summary>
 	public void Start(){
 		if (Alarm.alarmsList == null) Alarm.LoadAlarmsFromFile();
+		_LoadRecordedSounds();
 	}
 	
 	/// <summary>
@@ -258,6 +259,26 @@ public class AlarmController : MonoBehaviour {
 		
 	}
 	
+	
+	/// <summary>
+	/// The names the recorded sounds go by (the keys of _recordedSoundNames without " (custom)"),
+	/// in the order _LoadRecordedSounds read them.
+	/// </summary>
+	public static List<string> recordedSoundNames() {
+		List<string> names = new List<string>();
+		foreach (string audiofilename in _recordedSoundFilenames) {
+			foreach (KeyValuePair<string, string> aName in _recordedSoundNames) {
+				if (aName.Value == audiofilename && aName.Key.EndsWith(" (custom)")) {
+					names.Add(aName.Key.Substring(0, aName.Key.Length - " (custom)".Length));
+				}
+			}
+		}
+		return names;
+	}
+	
+	public static List<string> recordedSoundFilenames() {
+		return _recordedSoundFilenames;
+	}
 	
 	/// <summary>
 	/// Reads the file as line pairs. A pair whose files are absent from the cache is skipped and

@@ -19,11 +19,13 @@ public class AlarmEditPage : AlarmPageView {
 	public tk2dTextMesh lblMinigame;
 	
 	public void Start() {
-		optionsList.clicked += listEntryClicked;
+		optionsList.entryClicked += listEntryClicked;
 		foreach (var lRepeatButton in repeatButtons) {
 			lRepeatButton.clickedWithReference += repeatButtonClicked;
 		}
-		tglSnooze.valueChangedEvent += snoozeToggled;
+		tglSnooze.changed += snoozeToggled;
+		timePicker.picked += changeAlarmTime;
+		btnMiniGames.onTouch = showMinigames;
 	}
 	
 	public override void btnRightClicked() {

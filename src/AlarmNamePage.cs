@@ -5,14 +5,14 @@ public class AlarmNamePage : AlarmPageView {
 	
 	public override void Awake() {
 		base.Awake();
-		textField.completed += textFieldFinished;
+		textField.finished += textFieldFinished;
 	}
 	
 	public override void onShow() {
 		btnRight.disabled = false;
 		textField.allowEdit();
 		
-		textField.setText(alarmsTab.tempAlarm.alarmName);
+		textField.text = alarmsTab.tempAlarm.alarmName;
 	}
 
 	public override void onHide() {

@@ -80,10 +80,10 @@ public partial class AlarmSoundPage : AlarmPageView {
 		list_alarmAndVoice.onEntrySelected += entrySelected;
 		list_recordedSounds.onEntrySelected += entrySelected;
 		
-		list_alarmSounds.clicked += listItemClicked;
-		list_ringtones.clicked += listItemClicked;
-		list_alarmAndVoice.clicked += listItemClicked;
-		list_recordedSounds.clicked += listItemClicked;
+		list_alarmSounds.entryClicked += listItemClicked;
+		list_ringtones.entryClicked += listItemClicked;
+		list_alarmAndVoice.entryClicked += listItemClicked;
+		list_recordedSounds.entryClicked += listItemClicked;
 		
 		list_alarmSounds.clipMixers = AudioPlayer.ClipMixers.ALARM;
 		list_ringtones.clipMixers = AudioPlayer.ClipMixers.ALARM;
@@ -130,6 +130,8 @@ public partial class AlarmSoundPage : AlarmPageView {
 			aDeleteButton.transform.localRotation = new Quaternion(0, 0, 0, 0);
 			aDeleteButton.transform.parent = list_recordedSounds.entries[i].transform;
 			
+			int row = i;
+			aDeleteButton.onTouch = () => doDelete(row);
 			deleteButtons.Add(aDeleteButton);
 			// Stops after the last row or before the "RECORD..." row, so buttons cover only the
 			// recorded sounds listed above it. Count-1 is checked first, so entries[i + 1] stays

@@ -20,12 +20,20 @@ public class AlarmView : MonoBehaviour
 	
 	private bool removeVisible = false;
 	
+	/// <summary>
+	/// Set on a row that a refresh replaced; the list page destroys it when it hides.
+	/// </summary>
+	public bool deleteAndRemove = false;
+	public int alarmViewIndex;
+	
 	void Start() 
 	{
 		btnShowRemove.onTouch = showRemove;
 		btnRemove.onTouch = removeAlarm;
 		btnEdit.onTouch = editAlarm;
 		btnBack.onTouch = () => showRemove(false);
+		toggle.setIsOn(alarm.alarmEnabled);
+		toggle.changed += toggled;
 		
 		refresh();
 	}
@@ -34,15 +42,29 @@ public class AlarmView : MonoBehaviour
 	{
 		bool hoursOnly = true;
 		
-		for (int i = 0; i < alarm.repeat.Count; i++)
+		for (int i = 0; i < txtRepeat.Count; i++)
 		{
-			if (alarm.repeat[i])
+			bool repeats = (alarm.repeatMask & (1 << i)) != 0;
+			if (repeats)
 				hoursOnly = false;
+			txtRepeat[i].color = new Color(1.0f, 1.0f, 1.0f, repeats ? 1.0f : 0.3f);
 		}
+		
+		int hour12 = alarm.alarmHour % 12;
+		txtTime.text = (hour12 == 0 ? 12 : hour12) + ":" + alarm.alarmMinute.ToString("00");
+		txtMeridian.text = alarm.alarmHour < 12 ? "AM" : "PM";
+		txtName.text = alarm.alarmName.ToUpper();
 		
 		setGameSprites(hoursOnly);
 	}
 	
+	void LateUpdate()
+	{
+		// A replaced row goes once its shrink tween, if any, has ended.
+		if (deleteAndRemove && GetComponent<iTween>() == null)
+			Destroy(gameObject);
+	}
+
 	public void setEditing(bool editing)
 	{
 		btnEdit.enabled = editing;
@@ -80,6 +102,13 @@ public class AlarmView : MonoBehaviour
 		alarmsPage.removeAlarm(alarm);
 		
 		Destroy(gameObject);
+	}
+
+	private void toggled(bool on)
+	{
+		alarm.alarmEnabled = on;
+		Alarm.SaveAlarms();
+		AlarmController.ScheduleAllAlarms(false);
 	}
 
 	public void editAlarm()

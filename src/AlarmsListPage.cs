@@ -94,13 +94,13 @@ public partial class AlarmsListPage : AlarmPageView {
 			var alarmView = child.GetComponent<AlarmView>();
 			
 			// Children that are not AlarmViews and demo toggles are left alone.
-			if (alarmView == null || alarmView.btnToggle.demoOff) {
+			if (alarmView == null || alarmView.toggle.demoOff) {
 				continue;
 			}
 			
-			alarmView.btnToggle.toggleButtonOnWithoutNotification(!animated);
+			alarmView.toggle.toggleButtonOnWithoutNotification(!animated);
 			
-			alarmView.btnToggle.disabled = !offeringEdit;
+			alarmView.toggle.disabled = !offeringEdit;
 		}
 	}
 }

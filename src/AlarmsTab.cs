@@ -20,12 +20,25 @@ public class AlarmsTab : MonoBehaviour {
 	/// </summary>
 	public static bool transitionActive = false;
 	
+	public static AlarmsTab inst;
+	
+	/// <summary>
+	/// Set when a purchase starts, so the store pages know to refresh.
+	/// </summary>
+	public static bool iapPurchasesDirty = false;
+	
+	void Awake() {
+		inst = this;
+	}
+	
 	void Start() {
 		alarmsPage.gameObject.SetRecursively("ButtonHidden");
 		editPage.gameObject.SetRecursively("ButtonHidden");
 		namePage.gameObject.SetRecursively("ButtonHidden");
 		soundPage.gameObject.SetRecursively("ButtonHidden");
 		recordPage.gameObject.SetRecursively("ButtonHidden");
+		
+		if (pageStack.Count == 0) pushPage(alarmsPage, false);
 	}
 	
 	/// <summary>
@@ -61,9 +74,10 @@ public class AlarmsTab : MonoBehaviour {
 				"name", "slide"
 			));
 			
-		} else {
-			((PageView)p.GetComponent(typeof(PageView))).onShow();
 		}
+		
+		p.gameObject.SetActive(true);
+		((PageView)p.GetComponent(typeof(PageView))).onShow();
 		
 		CoroutineHelper.delay(0.5f, delegate() {
 			transitionActive = false;
@@ -160,6 +174,12 @@ public class AlarmsTab : MonoBehaviour {
 		if (tempAlarm.alarmEnabled) {
 		
 		targetAlarm.CopyFrom(tempAlarm);
+		if (!Alarm.alarmsList.Contains(targetAlarm)) {
+			targetAlarm.alarmID = Alarm.FreeAlarmID();
+			if (targetAlarm.alarmID != -1) Alarm.alarmsList.Add(targetAlarm);
+		}
+		Alarm.SaveAlarms();
+		AlarmController.ScheduleAllAlarms(false);
 		int fpAlarmCount = 0;
 		
 		// Counted after the copy-back: enabled alarms whose sound is neither "" nor "none".
@@ -217,7 +237,7 @@ public class AlarmsTab : MonoBehaviour {
 			}
 		}
 		
-		transition(alarmsPage, 0, 1, false);
+		popPage();
 		(alarmsPage as AlarmsListPage).refreshAlarmViews(false);
 		
 		// One-time alarms are compared on a 12-hour clock where hour 0 becomes 12. An alarm at

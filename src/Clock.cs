@@ -43,12 +43,12 @@ public class Clock : MonoBehaviour
 
 	private void checkAlarmActive()
 	{
-		if (!alarmActive && Alarm.alarmActivated)
+		if (!alarmActive && Alarm.alarmIsOccuring)
 		{
 			alarmActive = true;
 			setAlarmActive(true);
 		}
-		else if (alarmActive && !Alarm.alarmActivated)
+		else if (alarmActive && !Alarm.alarmIsOccuring)
 		{
 			alarmActive = false;
 			setAlarmActive(false);

@@ -11,7 +11,7 @@ public class DummyMinigame : MonoBehaviour
 
 	private void win()
 	{
-		Alarm.alarmActivated = false;
+		Alarm.alarmIsOccuring = false;
 		Application.LoadLevel("Clock");
 	}
 }

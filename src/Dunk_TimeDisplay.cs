@@ -7,6 +7,26 @@ public class Dunk_TimeDisplay : Whack_TimeDisplay {
 	public tk2dSprite colon;
 
 	private bool timerShown = false;
+
+	// Hits scored this game, and how far the display sinks for each.
+	public int totalScore = 0;
+	public float driftStep = .5f;
+
+	/// <summary>
+	/// Counts a hit and lets off a puff of steam where the ball struck.
+	/// </summary>
+	public void registerHit(Vector3 position){
+		totalScore++;
+		if(steamPrefab != null)
+			Instantiate(steamPrefab, position, Quaternion.identity);
+	}
+
+	/// <summary>
+	/// Sinks the display to driftStep per point below y, over a second.
+	/// </summary>
+	public void drift(float score, float y){
+		iTween.MoveTo(gameObject, iTween.Hash("y", y - score * driftStep, "time", 1f, "easetype", "easeOutQuad"));
+	}
 	
 	/// <summary>
 	/// Switches from the alarm face to a 100-second timer. The first setDisplay call still uses the
@@ -61,7 +81,7 @@ public class Dunk_TimeDisplay : Whack_TimeDisplay {
 	/// In timer mode num is seconds: 100 gives 01:40. In alarm mode the time counts toward 11:59:
 	/// num 20 gives h 11 and m 39.
 	/// </summary>
-	private void setDisplay(int num){
+	protected override void setDisplay(int num){
 		if(timerShown){
 			int h = num / 60;
 			int m = num % 60;

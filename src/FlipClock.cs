@@ -76,6 +76,12 @@ public class FlipClock : Clock
 		if (lastMin != -1 && lastMin != minute)
 			minuteDisplay.flip();
 		
+		hourDisplay.setText(hour.ToString());
+		minuteDisplay.setText(minute.ToString("00"));
+		dayOfWeekDisplay.setText(dayOfWeek.ToString());
+		dayOfMonthDisplay.setText(dayOfMonth.ToString());
+		monthDisplay.setText((month + 1).ToString());
+
 		lastMin = minute;
 		lastHour = hour;
 		lastDayOfWeek = dayOfWeek;

@@ -14,6 +14,52 @@ public class FlipDisplay : MonoBehaviour
 	
 	private bool done = false;
 	
+	/// <summary>
+	/// The shortest time between two flips; a flip asked for sooner is skipped.
+	/// </summary>
+	public float flipTime = 0.4f;
+	
+	private string text = "";
+	private float lastFlip = -1000.0f;
+	private FlipDisplay flipping;
+	
+	/// <summary>
+	/// Shows the value at once; flip animates a change.
+	/// </summary>
+	public void setText(string s)
+	{
+		text = s;
+		topItem1.SetSprite(s);
+		topItem2.SetSprite(s);
+		bottomItem1.SetSprite(s);
+		bottomItem2.SetSprite(s);
+	}
+	
+	/// <summary>
+	/// A copy of the face as it is now flips away and uncovers this one.
+	/// </summary>
+	public void flip()
+	{
+		if (Time.time - lastFlip < flipTime)
+			return;
+		
+		lastFlip = Time.time;
+		flipping = Instantiate(flipDisplayPrefab != null ? flipDisplayPrefab : this, transform.position, transform.rotation) as FlipDisplay;
+		flipping.transform.parent = transform.parent;
+		flipping.setText(text);
+		flipping.StartCoroutine(flipping.runFlipAnimation(this));
+	}
+	
+	/// <summary>
+	/// Ends a running flip at once.
+	/// </summary>
+	public void fastFlip()
+	{
+		if (flipping != null)
+			Destroy(flipping.gameObject);
+		lastFlip = -1000.0f;
+	}
+	
 	public void Awake()
 	{
         

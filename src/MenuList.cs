@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-public class MenuList : MonoBehaviour 
+public partial class MenuList : MonoBehaviour 
 {
 	private const float ENTRY_HEIGHT = 1.3f;
 	private const float FUDGE = 0.34f;
@@ -108,6 +108,9 @@ public class MenuList : MonoBehaviour
 	
 	public void entryWasClicked(int index)
 	{
+		selectedIndex = index;
+		if (onEntrySelected != null)
+			onEntrySelected(this, index);
 		entryClicked(entryIDs[index]);
 	}
 }

@@ -13,6 +13,8 @@ public class MinigameController : MonoBehaviour {
 	private static bool kiipComplete = false;
 	private static bool enableKiipFault = false;
 	public static float CurrentDelay = 0f;
+	// Set by MinigamesPage: the store unlocked choosing among all games.
+	public static bool randomAllowed = false;
 	public static Dictionary<int, string> shortMinigameNames = new Dictionary<int, string>(){
 		{Minigame.MINIGAME_WHACK, "StrangerWhack"},
 		{Minigame.MINIGAME_MONTE, "MonteHammer"},
@@ -71,5 +73,9 @@ public class MinigameController : MonoBehaviour {
 		SoundManager.inst.audio.volume = MINIMUM_VOLUME;
 		iTween.ValueTo (gameObject, iTween.Hash ("from", SoundManager.inst.audio.volume, "to", desiredVolume, 
 		                                         "onupdate", "setVolume", "time", 2, "easetype", iTween.EaseType.linear, "oncomplete", "onMusicComplete"));
+	}
+
+	void setVolume(float v){
+		SoundManager.inst.audio.volume = v;
 	}
 }

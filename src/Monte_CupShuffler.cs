@@ -23,6 +23,11 @@ public partial class Monte_CupShuffler : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		btn1.clicked += onCup1Pressed;
+		btn2.clicked += onCup2Pressed;
+		btn3.clicked += onCup3Pressed;
+		startButton.dismissed += onStartDismissed;
+
 		// Keys are two digits, from-slot then to-slot: 12 runs from slot 1 to slot 2. The points
 		// are sampled once here, so later helper moves are not picked up.
 		paths = new Dictionary<int, List<ControlPoint>>() {

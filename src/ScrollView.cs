@@ -17,6 +17,15 @@ public class ScrollView : InputResponder
 	
 	public int phase = 0;
 	
+	/// <summary>
+	/// The ScrollContainer's object, moved by the payload.
+	/// </summary>
+	public GameObject container;
+	/// <summary>
+	/// The item to keep in view.
+	/// </summary>
+	public Transform target;
+	
 	void Start()
 	{
 		th = new ThrowHelper();
@@ -102,6 +111,19 @@ public class ScrollView : InputResponder
 				   	: limitBottom + 0.1f
 			))
 		);
+	}
+	
+	/// <summary>
+	/// Lets the payload scroll far enough to show the lowest item of the container.
+	/// </summary>
+	public void setContents()
+	{
+		float lowest = 0.0f;
+		foreach (Transform item in container.GetComponentsInChildren<Transform>())
+		{
+			lowest = Mathf.Min(lowest, item.position.y - container.transform.position.y);
+		}
+		limitTop = limitBottom - lowest;
 	}
 	
 	public void ResetPosition()

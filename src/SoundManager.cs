@@ -10,6 +10,8 @@ using System.Collections.Generic;
 public class SoundManager : MonoBehaviour {
     public static SoundManager inst;
 	public List<AudioClip> reactionSounds, tauntSounds;
+	// Clips played by number (Dunk_Ball: 3 throw, 4 wall, 5 taunt).
+	public List<AudioClip> effectSounds = new List<AudioClip>();
 
     public virtual void Awake() {
         inst = this;
@@ -23,6 +25,18 @@ public class SoundManager : MonoBehaviour {
 	public static void playReaction(){
 		// The int overload excludes Count, so every clip can be picked. An empty list throws.
 		playSound(inst.reactionSounds[Random.Range(0, inst.reactionSounds.Count)]);
+	}
+
+	public void playEffect(int n){
+		if(n >= 0 && n < effectSounds.Count && effectSounds[n] != null)
+			playSound(effectSounds[n]);
+		else
+			FunSDK.VPLog("No effect sound " + n);
+	}
+
+	// Called by name from iTween's onupdate while the music fades.
+	void setVolume(float v){
+		audio.volume = v;
 	}
 
 	public static void playTaunt(){

@@ -6,4 +6,9 @@ public class TabBar : MonoBehaviour
 	{
 
 	}
+
+	public void fadeOut()
+	{
+		gameObject.SetActive(false);
+	}
 }

@@ -6,6 +6,13 @@ public class Test : MonoBehaviour {
 
 	}
 	/// <summary>
+	/// Two digits at least: 7 gives "07".
+	/// </summary>
+	public static string zeroPad(int n){
+		return n < 10 ? "0" + n : n.ToString();
+	}
+
+	/// <summary>
 	/// Only logs the result; a failure neither throws nor stops.
 	/// </summary>
 	public static void assert(bool b){

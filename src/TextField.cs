@@ -40,6 +40,24 @@ public class TextField : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Opens the keyboard on the field's text; finished is raised with what was typed.
+	/// </summary>
+	public void allowEdit()
+	{
+		showKeyboard(lblText.text);
+	}
+	
+	/// <summary>
+	/// Closes the keyboard; a keyboard closed this way finishes with nothing typed.
+	/// </summary>
+	public void disallowEdit()
+	{
+		if (keyboard != null)
+			keyboard.active = false;
+		keyboard = null;
+	}
+	
 	public void hideKeyboard()
 	{
 		keyboard.active = false;

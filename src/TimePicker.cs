@@ -7,6 +7,7 @@ public class TimePicker : MonoBehaviour
 	public List<TimePickerSpinner> spinners;
 
 	private List<string> selectedStrings;
+	private bool updating = false;
 
 	public event Action<string, string, string> picked;
 
@@ -35,20 +36,34 @@ public class TimePicker : MonoBehaviour
 	{
 		selectedStrings[id] = s;
 
-		if (picked != null)
+		if (picked != null && !updating)
 			picked(selectedStrings[0], selectedStrings[1], selectedStrings[2]);
 	}
 
 	public void snapToTimeForAlarm(Alarm a)
 	{
-		int h = a.hour % 12;
+		int h = a.alarmHour % 12;
 
 		if (h == 0)
 			h = 12;
 
 		spinners[0].snap(h - 1);
-		spinners[1].snap(a.minute);
-		spinners[2].snap(a.hour < 12 ? 0 : 1);
+		spinners[1].snap(a.alarmMinute);
+		spinners[2].snap(a.alarmHour < 12 ? 0 : 1);
+	}
+
+	/// <summary>
+	/// Snaps the spinners to the hour (0-23 or 1-12), minute and meridian without raising picked.
+	/// </summary>
+	public void updateTime(string h, string m, bool pm)
+	{
+		int hour = int.Parse(h) % 12;
+
+		updating = true;
+		spinners[0].snap((hour == 0 ? 12 : hour) - 1);
+		spinners[1].snap(int.Parse(m));
+		spinners[2].snap(pm ? 1 : 0);
+		updating = false;
 	}
 
 	void hourPicked(string s)

@@ -2,6 +2,11 @@ using UnityEngine;
 
 public class UserGuideController : MonoBehaviour {
 
+	/// <summary>
+	/// "hh:mm:ss" the clock faces show while the guide runs; null shows the real time.
+	/// </summary>
+	public static string requiredTime = null;
+
 	public UserGuideController(){
 
 	}

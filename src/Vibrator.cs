@@ -11,6 +11,12 @@ public class Vibrator : MonoBehaviour {
 
 	}
 
+	// iOS vibrates for a fixed time, so the length is not used.
+	public static void Vibrate(float seconds){
+		if(VIBRATION_ENABLED)
+			Handheld.Vibrate();
+	}
+
 	// Use this for initialization
 	void Start () {
 	

@@ -4,6 +4,12 @@ using System.Collections;
 public class Whack_Clock : MonoBehaviour {
 	public GameObject gearsPrefab;
 	public GameObject gravePrefab;
+	// Faces: the clock's animated sprite plays the clip of that name.
+	public const int NORMAL = 0, WORRIED = 1;
+	public string[] emotionClips = {"normal", "worried"};
+	public int emotion = NORMAL;
+	// Whether blowing up leaves a grave (Monte clears it for a won round).
+	public bool showGrave = true;
 
 	private void Awake(){
 		
@@ -15,6 +21,13 @@ public class Whack_Clock : MonoBehaviour {
 	public void setDamageState(int st){
 		SimoneDamageState damageState = gameObject.GetComponent<SimoneDamageState>();
 		damageState.SetDamageState(st);
+	}
+
+	public void setEmotion(int e){
+		emotion = e;
+		tk2dAnimatedSprite face = GetComponent<tk2dAnimatedSprite>();
+		if(face != null && e >= 0 && e < emotionClips.Length)
+			face.Play(emotionClips[e]);
 	}
 
 	public void blowUp(bool showGrave){

@@ -95,7 +95,7 @@ public class Whack_Controller : MinigameController {
 		playerErrorCount++;
 
 		if(playerErrorCount >= Minigame.ERROR_THRESHOLD){
-			SimoneDamageState.inst.setDamageState(SimoneDamageState.DAMAGE_ALMOST);
+			SimoneDamageState.inst.SetDamageState(SimoneDamageState.DAMAGE_ALMOST);
 		}
 
 		iTween.Stop(SoundManager.inst.gameObject);

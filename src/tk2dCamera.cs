@@ -39,6 +39,20 @@ public class tk2dCamera : MonoBehaviour
 	[HideInInspector]
 	public bool forceResolutionInEditor = false;
 
+	/// <summary>
+	/// The part of the world the camera shows.
+	/// </summary>
+	public Rect ScreenExtents
+	{
+		get
+		{
+			float h = mainCamera.orthographicSize * 2.0f;
+			float w = h * mainCamera.aspect;
+			Vector3 p = mainCamera.transform.position;
+			return new Rect(p.x - w / 2.0f, p.y - h / 2.0f, w, h);
+		}
+	}
+
 	void Awake()
 	{
 		mainCamera = GetComponent<Camera>();

@@ -1,0 +1,199 @@
+// The alarms tab's pages: list, edit, name, sound, record and minigames.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class AlarmPages
+{
+	static T Page<T>(AlarmsTab tab, Transform pages, string name, string left, string right) where T : AlarmPageView
+	{
+		T page = Make.Add<T>(name, pages);
+		page.alarmsTab = tab;
+		page.btnLeft = Make.Button(left == null ? "Left" : left, page.transform, left, -4, 6.5f);
+		page.btnRight = Make.Button(right == null ? "Right" : right, page.transform, right, 4, 6.5f);
+		return page;
+	}
+
+	public static AlarmsListPage ListPage(AlarmsTab tab, Transform pages)
+	{
+		AlarmsListPage page = Page<AlarmsListPage>(tab, pages, "AlarmsPage", "EDIT", "ADD");
+		page.noAlarmsLabel = Make.Text("NoAlarms", page.transform, "NO ALARMS");
+		page.tabBar = Make.Obj("TabBarSpace", page.transform);
+		ScrollView scroll = Make.Add<ScrollView>("Scroll", page.transform, 0, 0, 1);
+		scroll.gameObject.AddComponent<BoxCollider>().size = new Vector3(10, 12, 0.2f);
+		scroll.payload = Make.Obj("Payload", scroll.transform, 0, 4, -2);
+		scroll.container = Make.Obj("Container", scroll.payload.transform);
+		scroll.container.AddComponent<ScrollContainer>();
+		page.scrollView = scroll;
+		page.alarmViewPrefab = AlarmViewPrefab(page);
+		return page;
+	}
+
+	static AlarmView AlarmViewPrefab(AlarmsListPage page)
+	{
+		AlarmView v = Player.Prefab("AlarmView").AddComponent<AlarmView>();
+		Transform t = v.transform;
+		v.alarmsPage = page;
+		v.txtTime = Make.Text("Time", t, "", -1.5f);
+		v.txtMeridian = Make.Text("Meridian", t, "", 0);
+		v.txtName = Make.Text("Name", t, "", -1.5f, -0.4f);
+		Make.Obj("Shrink", t).AddComponent<TextMesh>();
+		v.txtRepeat = new List<tk2dTextMesh>();
+		string[] days = { "S", "M", "T", "W", "T", "F", "S" };
+		for (int i = 0; i < 7; i++)
+			v.txtRepeat.Add(Make.Text("Day" + i, t, days[i], -2 + i * 0.4f, 0.4f));
+		v.toggle = Toggle("Switch", t, 2.8f, 0);
+		v.gameButton = Make.Add<InputResponder>("Game", t, 1.5f);
+		v.gameOnSprite = Make.Sprite("GameOn", v.gameButton.transform, "game_on");
+		v.gameOffSprite = Make.Sprite("GameOff", v.gameButton.transform, "game_off");
+		v.btnShowRemove = Make.Button("ShowRemove", t, null, -4.2f, 0, 1.2f, 1);
+		v.btnBack = Make.Button("Back", t, null, -3f, 0, 1, 1);
+		v.btnEdit = Make.Button("Edit", t, null, 0, 0, 3, 1);
+		v.btnRemove = Make.Button("Remove", t, "REMOVE", 4.4f, 0, 1.2f, 1);
+		return v;
+	}
+
+	public static Toggle Toggle(string name, Transform parent, float x, float y)
+	{
+		Toggle toggle = Make.Button<Toggle>(name, parent, null, x, y, 1.6f, 1);
+		toggle.onPos = Make.Obj("On", toggle.transform, 0.4f).transform;
+		toggle.offPos = Make.Obj("Off", toggle.transform, -0.4f).transform;
+		toggle.onBackground = Make.Sprite("Background", toggle.transform, "switch_on");
+		toggle.lblOn = Make.Text("LabelOn", toggle.transform, "ON", -0.3f);
+		toggle.lblOff = Make.Text("LabelOff", toggle.transform, "OFF", 0.3f);
+		toggle.slider = Make.Sprite("Slider", toggle.transform, "switch_knob").gameObject;
+		toggle.isOn = true;
+		return toggle;
+	}
+
+	public static AlarmEditPage EditPage(AlarmsTab tab, Transform pages)
+	{
+		AlarmEditPage page = Page<AlarmEditPage>(tab, pages, "EditPage", "CANCEL", "SAVE");
+		Transform t = page.transform;
+		page.timePicker = TimePicker(t);
+		page.optionsList = Make.List("Options", t, -1, new[] { "Sound", "Name" }, new[] { 1, 0 });
+		page.lblSound = Make.Text("SoundValue", t, "", 3, -1.3f, -2);
+		page.lblAlarmName = Make.Text("NameValue", t, "", 3, -2.6f, -2);
+		page.tglSnooze = Toggle("Snooze", t, 3, -4.2f);
+		page.repeatButtons = new List<InputResponder>();
+		for (int i = 0; i < 7; i++)
+		{
+			InputResponder day = Make.Button("Day" + i, t, null, -4.2f + i * 1.4f, -5.4f, 1.2f, 0.8f);
+			day.buttonClickedOverlay = Make.Sprite("Overlay", day.transform, "day_on");
+			page.repeatButtons.Add(day);
+		}
+		page.btnMiniGames = Make.Button("Minigames", t, "MINIGAME", 0, -3.4f, 4, 0.8f);
+		page.lblMinigame = Make.Text("MinigameValue", page.btnMiniGames.transform, "", 3);
+		return page;
+	}
+
+	static TimePicker TimePicker(Transform parent)
+	{
+		GameObject go = Make.Obj("TimePicker", parent, 0, 3);
+		string[] names = { "Hours", "Minutes", "Meridian" };
+		List<TimePickerSpinner> spinners = new List<TimePickerSpinner>();
+		SpinnerRow row = Player.Prefab("SpinnerRow").AddComponent<SpinnerRow>();
+		row.text = Make.Text("Text", row.transform, "");
+		for (int i = 0; i < 3; i++)
+		{
+			TimePickerSpinner s = Make.Button<TimePickerSpinner>(names[i], go.transform, null, -3 + i * 3, 0, 2.5f, 5);
+			s.rowPrefab = row;
+			s.upperLimit = Make.Obj("Upper", s.transform, 0, 2.5f).transform;
+			s.lowerLimit = Make.Obj("Lower", s.transform, 0, -2.5f).transform;
+			s.handle = Make.Obj("Handle", s.transform).transform;
+			s.noWrapping = i == 2;
+			spinners.Add(s);
+		}
+		TimePicker picker = go.AddComponent<TimePicker>();
+		picker.spinners = spinners;
+		return picker;
+	}
+
+	public static AlarmNamePage NamePage(AlarmsTab tab, Transform pages)
+	{
+		AlarmNamePage page = Page<AlarmNamePage>(tab, pages, "NamePage", "BACK", null);
+		page.textField = TextField(page.transform);
+		return page;
+	}
+
+	static TextField TextField(Transform parent)
+	{
+		TextField field = Make.Add<TextField>("TextField", parent, 0, 3);
+		field.lblText = Make.Text("Text", field.transform, "");
+		return field;
+	}
+
+	public static AlarmSoundPage SoundPage(AlarmsTab tab, Transform pages)
+	{
+		AlarmSoundPage page = Page<AlarmSoundPage>(tab, pages, "SoundPage", "BACK", null);
+		Transform t = page.transform;
+		ScrollView scroll = Make.Add<ScrollView>("Scroll", t, 0, 0, 1);
+		scroll.gameObject.AddComponent<BoxCollider>().size = new Vector3(10, 12, 0.2f);
+		scroll.payload = Make.Obj("Payload", scroll.transform, 0, 0, -2);
+		scroll.container = Make.Obj("Container", scroll.payload.transform);
+		scroll.container.AddComponent<ScrollContainer>();
+		page.scrollView = scroll;
+		page.scrollContainer = scroll.container;
+		Make.Obj("AlarmsTab", scroll.transform);
+		Transform lists = scroll.payload.transform;
+		page.list_alarmSounds = SoundList("AlarmSounds", lists, 5, AlarmController.alarmSounds);
+		page.list_ringtones = SoundList("Ringtones", lists, -5, AlarmController.ringtones);
+		page.list_alarmAndVoice = SoundList("AlarmAndVoice", lists, -15, AlarmController.alarmAndVoice);
+		page.list_recordedSounds = Make.List("RecordedSounds", lists, -18, new string[0], new int[0]);
+		page.checkmark = Make.Sprite("Checkmark", t, "checkmark").gameObject;
+		InputResponder delete = Player.Prefab("DeleteButton").AddComponent<InputResponder>();
+		delete.gameObject.AddComponent<BoxCollider>().size = new Vector3(1, 1, 0.2f);
+		Make.Text("Label", delete.transform, "DELETE");
+		page.deleteButtonPrefab = delete;
+		return page;
+	}
+
+	// A list of built-in sounds by their display names, each with the key of its sound.
+	static MenuList SoundList(string name, Transform parent, float y, Dictionary<int, string> sounds)
+	{
+		SortedDictionary<string, int> rows = new SortedDictionary<string, int>(System.StringComparer.Ordinal);
+		foreach (KeyValuePair<int, string> sound in sounds)
+			foreach (KeyValuePair<string, string> display in AlarmController.defaultAlarmNames)
+				if (display.Value == sound.Value) rows[display.Key] = sound.Key;
+		return Make.List(name, parent, y, new List<string>(rows.Keys).ToArray(), new List<int>(rows.Values).ToArray());
+	}
+
+	public static RecordView RecordPage(AlarmsTab tab, Transform pages)
+	{
+		RecordView page = Page<RecordView>(tab, pages, "RecordPage", "BACK", null);
+		Transform t = page.transform;
+		page.btnRecord = Make.Button("Record", Make.Obj("Controls", t).transform, "RECORD", -2, 0);
+		page.btnPlay = Make.Button("Play", t, "PLAY", 2, 0);
+		ProgressBar bar = Make.Add<ProgressBar>("ProgressBar", t, 0, -2);
+		bar.middle = Make.Obj("Middle", bar.transform);
+		bar.middleSprite = Make.Sprite("MiddleSprite", bar.middle.transform, "progress").gameObject;
+		bar.left = Make.Sprite("Left", bar.transform, "progress_left", -5).gameObject;
+		bar.right = Make.Sprite("Right", bar.transform, "progress_right", 5).gameObject;
+		page.progressBar = bar;
+		page.textField = TextField(t);
+		page.textFieldButton = Make.Button("TextFieldButton", t, null, 0, 3, 8, 1);
+		page.recordIcon = Make.Sprite("RecordIcon", t, "record_icon", 0, 1);
+		return page;
+	}
+
+	public static MinigamesPage MinigamesPage(AlarmsTab tab, Transform pages)
+	{
+		MinigamesPage page = Page<MinigamesPage>(tab, pages, "MinigamesPage", "BACK", null);
+		MenuList list = Make.List("List", page.transform, 3, new[] { "None", "Stranger Whack", "Monte Carlo" }, new[] { 0, 1, 2 });
+		for (int i = 0; i < 3; i++)
+		{
+			ListEntry entry = (ListEntry)Object.Instantiate(list.entryPrefab);
+			entry.name = (2 - i) + "";
+			entry.transform.parent = list.transform;
+			entry.transform.localPosition = new Vector3(0, -1.3f * i, -1.764f);
+			entry.transform.FindChild("ListItem_Shadow").GetComponent<tk2dTextMesh>().text = i + "";
+			entry.index = i;
+			entry.list = list;
+			list.entries.Add(entry);
+		}
+		page.list = list;
+		page.checkmark = Make.Sprite("Checkmark", page.transform, "checkmark").gameObject;
+		Make.Sprite("LockHint", page.checkmark.transform, "lock_hint").gameObject.SetActive(false);
+		page.gameObject.SetActive(false);
+		return page;
+	}
+}

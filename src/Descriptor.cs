@@ -1,0 +1,6 @@
+/// <summary>
+/// Easing curves iTweener can ask for.
+/// </summary>
+public enum Descriptor {
+	EaseOutQuad
+}

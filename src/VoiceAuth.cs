@@ -1,0 +1,5 @@
+public class VoiceAuth {
+	public class SoundCategory {
+		public const string kCustom = "custom";
+	}
+}
