@@ -140,8 +140,8 @@ public static class ClockScene
 		tab.alarmsPage = AlarmPages.ListPage(tab, pages);
 		tab.editPage = AlarmPages.EditPage(tab, pages);
 		tab.namePage = AlarmPages.NamePage(tab, pages);
-		tab.soundPage = AlarmPages.SoundPage(tab, pages);
-		tab.recordPage = AlarmPages.RecordPage(tab, pages);
+		tab.soundPage = SoundPages.SoundPage(tab, pages);
+		tab.recordPage = SoundPages.RecordPage(tab, pages);
 		tab.minigamesPage = AlarmPages.MinigamesPage(tab, pages);
 		return tab;
 	}
