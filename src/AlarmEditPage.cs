@@ -33,7 +33,7 @@ public class AlarmEditPage : AlarmPageView {
 	}
 	
 	public override void onShow() {
-		
+		base.onShow();
 		Alarm.testAlarmIndex = -1;
 		
 		// update back button state

@@ -60,9 +60,9 @@ public partial class AlarmsListPage : AlarmPageView {
 			int alarmCounter = 0;
 			foreach (Alarm alarm in Alarm.alarmsList) {
 				AlarmView alarmView = ((GameObject)GameObject.Instantiate(alarmViewPrefab.gameObject)).GetComponent<AlarmView>();
-				alarmView.transform.position = alarmViewPrefab.transform.position;
 				// Slot alarmCounter of group 1 keeps view order equal to alarmsList order.
 				alarmView.transform.parent = scrollView.container.GetComponent<ScrollContainer>().getChildAtIndex(1, alarmCounter);
+				alarmView.transform.localPosition = alarmViewPrefab.transform.localPosition;
 				alarmView.alarm = alarm;
 				alarmView.alarmViewIndex = alarmCounter;
 				alarmCounter +=1;

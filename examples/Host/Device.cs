@@ -5,9 +5,20 @@ using UnityEngine;
 
 public static class Device
 {
+	// An object by name or a/b/c path; a last part that names no child may be the text shown on a
+	// row or button under the rest of the path (e.g. .../Options/NAME).
 	public static GameObject Find(string path)
 	{
-		return GameObject.Find(path);
+		GameObject go = GameObject.Find(path);
+		int slash = path.LastIndexOf('/');
+		if (go != null || slash < 0) return go;
+		GameObject parent = Find(path.Substring(0, slash));
+		if (parent == null) return null;
+		foreach (tk2dTextMesh text in parent.GetComponentsInChildren<tk2dTextMesh>())
+			if (text.text == path.Substring(slash + 1))
+				for (Transform t = text.transform; t != parent.transform; t = t.parent)
+					if (t.GetComponent<Collider>() != null) return t.gameObject;
+		return null;
 	}
 
 	// Where the object is touched: its collider's centre, else its position.
@@ -61,14 +72,15 @@ public static class Device
 	static void Walk(Transform t, StringBuilder s)
 	{
 		GameObject go = t.gameObject;
-		if (!go.activeInHierarchy || LayerMask.LayerToName(go.layer).EndsWith("Hidden")) return;
+		Transform eye = Camera.main.transform;
+		if (!go.activeInHierarchy || LayerMask.LayerToName(go.layer).EndsWith("Hidden") || t.position.z > eye.position.z + Camera.main.farClipPlane) return;
 		Renderer r = go.GetComponent<Renderer>();
 		if (r == null || r.enabled)
 		{
 			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
 			tk2dSprite sprite = go.GetComponent<tk2dSprite>();
 			if (text != null && text.text != "" && text.color.a > 0.1f)
-				s.AppendLine(Path(t) + ": \"" + text.text + "\"");
+				s.AppendLine(Path(t) + ": \"" + text.text + "\"" + (text.color.a < 1 ? " (faint)" : ""));
 			else if (sprite != null && sprite.spriteName != "" && sprite.color.a > 0.1f)
 				s.AppendLine(Path(t) + ": " + sprite.spriteName + (t.localEulerAngles.z != 0 ? " turned " + Math.Round(t.localEulerAngles.z) : ""));
 		}

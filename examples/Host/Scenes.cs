@@ -16,6 +16,7 @@ public static class Scenes
 		go.tag = "MainCamera";
 		Camera camera = go.AddComponent<Camera>();
 		camera.orthographicSize = 7.5f;
+		camera.farClipPlane = 60;
 		tk2dCamera tk2d = go.AddComponent<tk2dCamera>();
 		tk2d.resolutionOverride = new[] { new tk2dCameraResolutionOverride { width = 640, height = 960, scale = 2 } };
 		go.AddComponent<BasicCamera>();

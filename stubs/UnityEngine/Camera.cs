@@ -6,6 +6,7 @@ namespace UnityEngine
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 5f;
+		public float farClipPlane = 1000f;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
 		// The first enabled camera tagged "MainCamera", else the first enabled camera.
