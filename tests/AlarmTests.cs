@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Xunit;
 
@@ -24,5 +25,28 @@ public class AlarmTests
 			new object[] { gym.alarmName, gym.alarmID, gym.alarmSound, gym.notificationSound, gym.minigameID, gym.alarmHour, gym.alarmMinute, gym.alarmEnabled, gym.snoozeAllowed, gym.repeatMask, gym.snoozeCount, gym.oneTimeWentOff });
 		Assert.Equal(new object[] { "Work", 3, 21, 45, true, true, 0 },
 			new object[] { work.alarmName, work.alarmID, work.alarmHour, work.alarmMinute, work.alarmEnabled, work.snoozeAllowed, work.repeatMask });
+	}
+
+	[Fact]
+	public void TheNextOccurrenceIsLaterTodayTomorrowOrTheNextSetDay()
+	{
+		DateTime now = DateTime.Now;
+		DateTime later = now.AddMinutes(30), earlier = now.AddMinutes(-30);
+		Func<Alarm, double> hours = a => AlarmMathUtil.GetTimeToNextOccurance(a).TotalHours;
+		Assert.InRange(hours(new Alarm { alarmHour = later.Hour, alarmMinute = later.Minute }), 0.48, 0.5);
+		Assert.InRange(hours(new Alarm { alarmHour = earlier.Hour, alarmMinute = earlier.Minute }), 23.48, 23.5);
+		int inTwoDays = 1 << (int)now.AddDays(2).DayOfWeek;
+		Assert.InRange(hours(new Alarm { alarmHour = earlier.Hour, alarmMinute = earlier.Minute, repeatMask = 128 + inTwoDays }), 47.48, 47.5);
+		Assert.InRange(hours(new Alarm { alarmHour = earlier.Hour, alarmMinute = earlier.Minute, repeatMask = 1 << (int)earlier.DayOfWeek }), 24 * 7 - 0.52, 24 * 7 - 0.5);
+	}
+
+	[Fact]
+	public void ASlotWithTheWrongFieldCountOrABadNumberIsNotTakenWhole()
+	{
+		Alarm alarm = new Alarm();
+		alarm.DecodeFromString("Gym|4|birds|x|0|7|5|y|y|0|0|0");
+		Assert.Equal(-1, alarm.alarmID);
+		alarm.DecodeFromString("Gym|4|birds|x|0|seven|5|y|y|0|0|0|sum");
+		Assert.Equal(new object[] { "Gym", 4, 0, 8 }, new object[] { alarm.alarmName, alarm.alarmID, alarm.minigameID, alarm.alarmHour });
 	}
 }

@@ -21,11 +21,36 @@ public static class Support
 		return dir;
 	}
 
+	public const string Pages = "UI/AlarmsTab/alarms_ui/SubPageManager/";
+	public const string Row = Pages + "AlarmsPage/Scroll/Payload/Container/Group1/Slot";
+
+	// Taps the object at the path (see Device.Find) and lets the page transitions end.
+	public static void Tap(string path)
+	{
+		GameObject go = Device.Find(path);
+		Assert.True(go != null, "no object " + path);
+		Device.Tap(go);
+		Player.Run(0.6f);
+	}
+
+	public static string Text(string path)
+	{
+		return Device.Find(path).GetComponent<tk2dTextMesh>().text;
+	}
+
+	// Keeps alarms in their slots, as a saved list of an earlier start.
+	public static void Keep(params Alarm[] alarms)
+	{
+		Alarm.alarmsList = new System.Collections.Generic.List<Alarm>(alarms);
+		Alarm.SaveAlarms();
+		Alarm.alarmsList = null;
+	}
+
 	// Loads a scene of the host as the player would and runs it for a moment.
 	public static void Start(string scene)
 	{
 		Scenes.RegisterAll();
 		Player.LoadNow(scene);
-		Player.Run(0.5f);
+		Player.Run(1f);
 	}
 }

@@ -1,0 +1,176 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The alarms tab of the Clock scene, driven by taps as a user would.
+public class AlarmsTabTests
+{
+	const string Edit = Support.Pages + "EditPage/";
+
+	static int Row12(int hour)
+	{
+		return (hour % 12 == 0 ? 12 : hour % 12) - 1;
+	}
+
+	// Drags the time picker from the edit page's current time to h:m (24-hour).
+	static void PickTime(int h, int m)
+	{
+		Alarm a = AlarmsTab.inst.tempAlarm;
+		Device.Drag(Device.Find(Edit + "TimePicker/Hours"), 0, Row12(h) - Row12(a.alarmHour));
+		Device.Drag(Device.Find(Edit + "TimePicker/Minutes"), 0, m - a.alarmMinute);
+		Device.Drag(Device.Find(Edit + "TimePicker/Meridian"), 0, (h >= 12 ? 1 : 0) - (a.alarmHour >= 12 ? 1 : 0));
+	}
+
+	static DateTime Only(LocalNotification[] scheduled)
+	{
+		Assert.Single(scheduled);
+		return scheduled[0].fireDate;
+	}
+
+	[Fact]
+	public void AddingAnAlarmListsStoresAndSchedulesIt()
+	{
+		string dir = Support.Fresh();
+		Support.Start("Clock");
+		Support.Tap(Support.Pages + "AlarmsPage/ADD");
+		Assert.Equal("ADD ALARM", Support.Text("UI/AlarmsTab/Title"));
+		Assert.Equal((DateTime.Now.Hour + 1) % 24, AlarmsTab.inst.tempAlarm.alarmHour);
+
+		PickTime(7, 5);
+		Support.Tap(Edit + "Day2");
+		Support.Tap(Edit + "Snooze");
+		Support.Tap(Edit + "SAVE");
+
+		Assert.Equal("7:05", Support.Text(Support.Row + "0/AlarmView(Clone)/Time"));
+		Assert.Equal("AM", Support.Text(Support.Row + "0/AlarmView(Clone)/Meridian"));
+		Alarm alarm = Alarm.alarmsList[0];
+		Assert.Equal(new object[] { 0, 7, 5, 128 + 4, false }, new object[] { alarm.alarmID, alarm.alarmHour, alarm.alarmMinute, alarm.repeatMask, alarm.snoozeAllowed });
+		Assert.StartsWith("|0|||-1|7|5|y|n|132|", File.ReadAllText(Path.Combine(dir, Alarm.AlarmFilename(0))));
+		DateTime next = Only(NotificationServices.scheduledLocalNotifications);
+		Assert.Equal(DayOfWeek.Tuesday, next.AddSeconds(30).DayOfWeek);
+		Assert.Equal(new TimeSpan(7, 5, 0), new TimeSpan(next.AddSeconds(30).Hour, next.AddSeconds(30).Minute, 0));
+	}
+
+	[Fact]
+	public void NamingAnAlarmShowsTheNameAndTypingNothingKeepsIt()
+	{
+		Support.Fresh();
+		Support.Start("Clock");
+		Support.Tap(Support.Pages + "AlarmsPage/ADD");
+		Support.Tap(Edit + "Options/NAME");
+		TouchScreenKeyboard.Type("Gym");
+		Player.Run(0.2f);
+		Support.Tap(Support.Pages + "NamePage/BACK");
+		Assert.Equal("GYM", Support.Text(Edit + "NameValue"));
+		Support.Tap(Edit + "SAVE");
+		Assert.Equal("GYM", Support.Text(Support.Row + "0/AlarmView(Clone)/Name"));
+
+		Support.Tap(Support.Row + "0/AlarmView(Clone)/Edit");
+		Support.Tap(Edit + "Options/NAME");
+		TouchScreenKeyboard.Type("");
+		Player.Run(0.2f);
+		Support.Tap(Support.Pages + "NamePage/BACK");
+		Assert.Equal("GYM", Support.Text(Edit + "NameValue"));
+	}
+
+	[Fact]
+	public void EditingAnAlarmMovesItsRowAndNotificationAndCancellingANewOneAddsNothing()
+	{
+		Support.Fresh();
+		Support.Keep(new Alarm { alarmName = "Work", alarmID = 0, alarmHour = 6, alarmMinute = 30 });
+		Support.Start("Clock");
+		Support.Tap(Support.Row + "0/AlarmView(Clone)/Edit");
+		Assert.Equal("EDIT ALARM", Support.Text("UI/AlarmsTab/Title"));
+		PickTime(9, 15);
+		Support.Tap(Edit + "SAVE");
+		Assert.Equal("9:15", Support.Text(Support.Row + "0/AlarmView(Clone)/Time"));
+		DateTime next = Only(NotificationServices.scheduledLocalNotifications).AddSeconds(30);
+		Assert.Equal(new TimeSpan(9, 15, 0), new TimeSpan(next.Hour, next.Minute, 0));
+
+		Support.Tap(Support.Pages + "AlarmsPage/ADD");
+		Support.Tap(Edit + "CANCEL");
+		Assert.Single(Alarm.alarmsList);
+		Assert.Null(Device.Find(Support.Row + "1/AlarmView(Clone)"));
+	}
+
+	[Fact]
+	public void RemovingAnAlarmTakesItsRowSlotAndNotification()
+	{
+		string dir = Support.Fresh();
+		Support.Keep(new Alarm { alarmName = "Work", alarmID = 0, alarmHour = 6, alarmMinute = 30 });
+		Support.Start("Clock");
+		Support.Tap(Support.Row + "0/AlarmView(Clone)/Switch");
+		Support.Tap(Support.Row + "0/AlarmView(Clone)/Switch");
+		Assert.Single(NotificationServices.scheduledLocalNotifications);
+
+		Support.Tap(Support.Row + "0/AlarmView(Clone)/Remove");
+		Assert.Null(Device.Find(Support.Row + "0/AlarmView(Clone)"));
+		Assert.True(Device.Find(Support.Pages + "AlarmsPage/NoAlarms") != null);
+		Assert.False(File.Exists(Path.Combine(dir, Alarm.AlarmFilename(0))));
+		Assert.Empty(NotificationServices.scheduledLocalNotifications);
+	}
+
+	[Fact]
+	public void AlarmsAreListedInTheSameOrderAfterASecondStart()
+	{
+		Support.Fresh();
+		Support.Keep(new Alarm { alarmName = "B", alarmID = 0, alarmHour = 9 }, new Alarm { alarmName = "A", alarmID = 1, alarmHour = 7 });
+		for (int start = 0; start < 2; start++)
+		{
+			Alarm.alarmsList = null;
+			Support.Start("Clock");
+			Assert.Equal("B", Support.Text(Support.Row + "0/AlarmView(Clone)/Name"));
+			Assert.Equal("A", Support.Text(Support.Row + "1/AlarmView(Clone)/Name"));
+		}
+	}
+
+	[Fact]
+	public void EachEnabledAlarmGetsOneNotificationAndTheSwitchTurnsAnAlarmOnAndOff()
+	{
+		Support.Fresh();
+		DateTime now = DateTime.Now;
+		DateTime later = now.AddMinutes(90), earlier = now.AddMinutes(-90);
+		int otherDay = (int)now.AddDays(3).DayOfWeek;
+		Support.Keep(
+			new Alarm { alarmName = "Later", alarmID = 0, alarmHour = later.Hour, alarmMinute = later.Minute },
+			new Alarm { alarmName = "Earlier", alarmID = 1, alarmHour = earlier.Hour, alarmMinute = earlier.Minute, alarmEnabled = false },
+			new Alarm { alarmName = "Weekly", alarmID = 2, alarmHour = now.Hour, alarmMinute = now.Minute, repeatMask = 128 + (1 << otherDay) });
+		Support.Start("Clock");
+
+		Support.Tap(Support.Row + "1/AlarmView(Clone)/Switch");
+		Assert.True(Alarm.alarmsList[1].alarmEnabled);
+		LocalNotification[] all = NotificationServices.scheduledLocalNotifications;
+		Assert.Equal(3, all.Length);
+		Assert.InRange((all[0].fireDate - later).TotalMinutes, -1.1, 0.1);
+		Assert.InRange((all[1].fireDate - earlier.AddDays(1)).TotalMinutes, -1.1, 0.1);
+		Assert.InRange((all[2].fireDate - now.AddDays(3)).TotalMinutes, -1.1, 0.1);
+
+		Support.Tap(Support.Row + "1/AlarmView(Clone)/Switch");
+		Assert.False(Alarm.alarmsList[1].alarmEnabled);
+		Assert.Equal(2, NotificationServices.scheduledLocalNotifications.Length);
+	}
+
+	[Fact]
+	public void SavingASecondAlarmWithASoundWarnsAndAnEarlierOneTimeAlarmNeedsATap()
+	{
+		Support.Fresh();
+		PrefsX.numSetAlarm = 1;
+		Support.Keep(new Alarm { alarmName = "One", alarmID = 0, alarmHour = 6, alarmSound = "birds" });
+		Support.Start("Clock");
+		Support.Tap(Support.Pages + "AlarmsPage/ADD");
+		DateTime earlier = DateTime.Now.AddMinutes(-1);
+		Alarm added = AlarmsTab.inst.tempAlarm;
+		added.alarmHour = earlier.Hour;
+		added.alarmMinute = earlier.Minute;
+		added.alarmSound = "radio";
+		chartboost.answer(0);
+		Support.Tap(Edit + "SAVE");
+
+		Assert.Equal("TWO ALARM SOUNDS SELECTED", chartboost.lastTitle);
+		Assert.Equal("CHANGE SOUND", chartboost.lastButtons[0]);
+		Assert.Single(AlarmsTab.inst.pageStack);
+		Assert.Equal(2, Alarm.alarmsList.Count);
+		Assert.Equal(1, PrefsX.need2tapt);
+	}
+}
