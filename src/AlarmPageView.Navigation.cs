@@ -33,10 +33,15 @@ public partial class AlarmPageView {
 		}
 	}
 	
+	/// <summary>
+	/// Returns to page, with the tab bar and view that opening this one hid.
+	/// </summary>
 	public void Show(GameObject page) {
 		if (page != null) {
 			page.SetActive(true);
 		}
+		UIManager.tabBar.gameObject.SetActive(true);
+		UIManager.view.gameObject.SetActive(true);
 	}
 	
 	/// <summary>

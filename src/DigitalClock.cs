@@ -72,11 +72,12 @@ public class DigitalClock : Clock
 				days[i].renderer.enabled = false;
 		}
 
-		setTimeDisplaySprites(hour, minute, isAm, h1, h2, m1, m2, (isAm ? am : pm), "_", false);
-
 		monthSprite.spriteId = monthSprite.GetSpriteIdByName("" + (month + 1));
 		setTimeDisplaySprites(dayOfMonth, 0, false, date1, date2, m1, m2, pm, "_", true);
-		pm.renderer.enabled = false;
+
+		setTimeDisplaySprites(hour, minute, isAm, h1, h2, m1, m2, (isAm ? am : pm), "_", false);
+		am.renderer.enabled = isAm;
+		pm.renderer.enabled = !isAm;
 	}
 	
 	private int lastm = 0;

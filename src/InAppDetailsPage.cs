@@ -11,11 +11,11 @@ public class InAppDetailsPage : AlarmPageView
 	public override void Awake()
 	{
 		base.Awake();
+		minigamePreviewPage = transform.parent.GetComponentsInChildren<MinigamePreviewPage>(true)[0];
 
 		if (productID == PurchaseManager.MINIGAME_1_PID)
 		{
-			minigamePreviewPage = GetComponentsInChildren<PageView>(true)[0];
-			GetComponentsInChildren<PageView>(true)[0].gameObject.SetActive(false);
+			minigamePreviewPage.gameObject.SetActive(false);
 
 			InputResponder purchaseButton = checkMark.gameObject.AddComponent<InputResponder>();
 			purchaseButton.onTouch = PurchaseClicked;

@@ -21,7 +21,7 @@ public static class ClockScene
 		AlarmsTab tab = AlarmsTabObject(ui);
 		Transform settingsView = Make.Obj("Settings", ui).transform;
 		SettingsPage settings = settingsView.gameObject.AddComponent<SettingsPage>();
-		settings.clockList = Make.List("ClockList", settingsView, 3, new[] { "1 Analog", "2 Digital", "3 Flip" }, new[] { 0, 1, 2 });
+		settings.clockList = Make.List("ClockList", settingsView, 3, new[] { "Analog", "Digital", "Flip" }, new[] { 0, 1, 2 });
 		settings.checkmark = Make.Sprite("Checkmark", settingsView, "checkmark").gameObject;
 
 		Transform bar = Make.Obj("TabBar", ui, 0, -6.5f, -5).transform;
@@ -32,7 +32,7 @@ public static class ClockScene
 
 		UIManager manager = Make.Add<UIManager>("UIManager", null);
 		manager.sceneTabBar = tabBar;
-		manager.sceneView = tab.transform;
+		manager.sceneView = tab.alarmsPage.transform;
 		manager.busyIndicator = Make.Sprite("BusyIndicator", null, "busy").gameObject;
 
 		Make.Add<PurchaseManager>("PurchaseManager", null);
@@ -81,7 +81,7 @@ public static class ClockScene
 		c.yearSprite = Make.Sprite("Year", t, "year", 2, -2);
 		c.days = new List<tk2dSprite>();
 		for (int i = 0; i < 8; i++)
-			c.days.Add(Make.Sprite("Day" + i, t, "day" + (7 - i) % 7, i - 4, 2));
+			c.days.Add(Make.Sprite("Day" + i, t, new[] { "Sunday", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday" }[(7 - i) % 7], i - 4, 2));
 		c.alarmIndicator = Make.Sprite("AlarmIndicator", t, "alarm_on", 3, 2);
 		c.alarmIndicator.renderer.enabled = false;
 		return c;
@@ -143,6 +143,7 @@ public static class ClockScene
 		tab.soundPage = SoundPages.SoundPage(tab, pages);
 		tab.recordPage = SoundPages.RecordPage(tab, pages);
 		tab.minigamesPage = AlarmPages.MinigamesPage(tab, pages);
+		StorePages.PurchasesPage(tab, pages);
 		return tab;
 	}
 }

@@ -32,7 +32,7 @@ public static class HostProgram
 			case "shake": Input.acceleration += new Vector3(Float(w[1]), 0, 0); Player.Step(); break;
 			case "answer": chartboost.answer(int.Parse(w[1])); break;
 			case "wait": Player.Run(Float(w[1])); break;
-			case "show": Console.Write(Device.Show(w.Length > 1 ? Find(w[1]) : null)); break;
+			case "show": if (w.Length == 1 || Find(w[1]) != null) Console.Write(Device.Show(w.Length > 1 ? Find(w[1]) : null)); break;
 			case "notifications":
 				foreach (LocalNotification n in NotificationServices.scheduledLocalNotifications)
 					Console.WriteLine("notification at " + n.fireDate.ToString("yyyy-MM-dd HH:mm:ss") + " sound " + n.soundName + ": " + n.alertBody);

@@ -7,6 +7,7 @@ public static class Scenes
 	{
 		Player.RegisterScene("Clock", ClockScene.Build);
 		DebugScenes.Register();
+		Player.RegisterScene("UserGuide", () => Camera());
 	}
 
 	// The scene's camera: orthographic, 15 units tall, looking along +z from z -50.
