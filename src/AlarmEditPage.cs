@@ -34,6 +34,7 @@ public class AlarmEditPage : AlarmPageView {
 	
 	public override void onShow() {
 		base.onShow();
+		becomeVisible();
 		Alarm.testAlarmIndex = -1;
 		
 		// update back button state

@@ -173,4 +173,24 @@ public class AlarmsTabTests
 		Assert.Equal(2, Alarm.alarmsList.Count);
 		Assert.Equal(1, PrefsX.need2tapt);
 	}
+
+	[Fact]
+	public void MonteIsLockedUntilBoughtThenItsChoiceIsKeptAndChecked()
+	{
+		Support.Fresh();
+		Support.Start("Clock");
+		Support.Tap(Support.Pages + "AlarmsPage/ADD");
+		Support.Tap(Edit + "Minigames");
+		Support.Tap(Support.Pages + "MinigamesPage/List/MONTE CARLO *");
+		MinigamesPage page = (MinigamesPage)AlarmsTab.inst.minigamesPage;
+		Assert.True(page.checkmark.transform.GetChild(0).gameObject.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("MinigameID"));
+
+		StoreKitBinding.completePurchaseForTest(PurchaseManager.MINIGAME_1_PID);
+		Support.Tap(Support.Pages + "MinigamesPage/BACK");
+		Support.Tap(Edit + "Minigames");
+		Support.Tap(Support.Pages + "MinigamesPage/List/MONTE CARLO");
+		Assert.Equal(2, PlayerPrefs.GetInt("MinigameID"));
+		Assert.Equal(Device.Find(Support.Pages + "MinigamesPage/List/MONTE CARLO").transform.position.y, page.checkmark.transform.position.y);
+	}
 }

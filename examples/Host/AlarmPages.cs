@@ -122,20 +122,30 @@ public static class AlarmPages
 		return field;
 	}
 
+	static ListEntry Row(MenuList list, Transform parent, string name, int i)
+	{
+		ListEntry entry = (ListEntry)Object.Instantiate(list.entryPrefab);
+		entry.name = name;
+		entry.transform.parent = parent;
+		entry.transform.localPosition = new Vector3(0, -0.032f - 1.3f * i, -1.764f);
+		entry.transform.FindChild("ListItem_Shadow").GetComponent<tk2dTextMesh>().text = i + "";
+		entry.index = i;
+		entry.list = list;
+		return entry;
+	}
+
 	public static MinigamesPage MinigamesPage(AlarmsTab tab, Transform pages)
 	{
 		MinigamesPage page = Page<MinigamesPage>(tab, pages, "MinigamesPage", "BACK", null);
-		MenuList list = Make.List("List", page.transform, 3, new[] { "None", "Stranger Whack", "Monte Carlo" }, new[] { 0, 1, 2 });
+		MenuList list = Make.List("List", page.transform, 3, new[] { "Coffee Whack", "Dunking Stranger", "Monte Carlo" }, new[] { 0, 1, 2 });
+		// The rows as the page first finds them (under Helper), and the lock and checkmark
+		// markers it looks up by name: row i is named 2 - i and its shadow text is i.
 		for (int i = 0; i < 3; i++)
 		{
-			ListEntry entry = (ListEntry)Object.Instantiate(list.entryPrefab);
-			entry.name = (2 - i) + "";
-			entry.transform.parent = list.transform;
-			entry.transform.localPosition = new Vector3(0, -1.3f * i, -1.764f);
-			entry.transform.FindChild("ListItem_Shadow").GetComponent<tk2dTextMesh>().text = i + "";
-			entry.index = i;
-			entry.list = list;
-			list.entries.Add(entry);
+			list.entries.Add(Row(list, list.transform.FindChild("Helper"), i + "", i));
+			ListEntry marker = Row(list, list.transform, (2 - i) + "", i);
+			marker.label.gameObject.SetActive(false);
+			marker.divider.gameObject.SetActive(false);
 		}
 		page.list = list;
 		page.checkmark = Make.Sprite("Checkmark", page.transform, "checkmark").gameObject;

@@ -50,8 +50,8 @@ public static class Make
 	public static MenuList List(string name, Transform parent, float y, string[] entries, int[] ids)
 	{
 		MenuList list = Add<MenuList>(name, parent, 0, y, -0.5f);
-		list.lblHeading = Text("Heading", list.transform, "", 0, 0.8f);
 		Transform helper = Obj("Helper", list.transform).transform;
+		list.lblHeading = Text("Heading", helper, "", 0, 0.8f);
 		list.middle = Add<tk2dSlicedSprite>("Middle", helper);
 		list.bottom = Add<tk2dSlicedSprite>("Bottom", helper);
 		list.entryStrings = new List<string>(entries);

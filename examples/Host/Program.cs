@@ -24,15 +24,16 @@ public static class HostProgram
 	public static void Command(string line)
 	{
 		string[] w = line.Split(' ');
+		string rest = line.Substring(w[0].Length).Trim();
 		switch (w[0])
 		{
-			case "tap": Device.Tap(Find(w[1])); break;
-			case "drag": Device.Drag(Find(w[1]), Float(w[2]), Float(w[3])); break;
-			case "type": TouchScreenKeyboard.Type(line.Substring(5)); Player.Run(0.1f); break;
+			case "tap": Device.Tap(Find(rest)); break;
+			case "drag": Device.Drag(Find(string.Join(" ", w, 1, w.Length - 3)), Float(w[w.Length - 2]), Float(w[w.Length - 1])); break;
+			case "type": TouchScreenKeyboard.Type(rest); Player.Run(0.1f); break;
 			case "shake": Input.acceleration += new Vector3(Float(w[1]), 0, 0); Player.Step(); break;
 			case "answer": chartboost.answer(int.Parse(w[1])); break;
 			case "wait": Player.Run(Float(w[1])); break;
-			case "show": if (w.Length == 1 || Find(w[1]) != null) Console.Write(Device.Show(w.Length > 1 ? Find(w[1]) : null)); break;
+			case "show": if (rest == "" || Find(rest) != null) Console.Write(Device.Show(rest == "" ? null : Find(rest))); break;
 			case "notifications":
 				foreach (LocalNotification n in NotificationServices.scheduledLocalNotifications)
 					Console.WriteLine("notification at " + n.fireDate.ToString("yyyy-MM-dd HH:mm:ss") + " sound " + n.soundName + ": " + n.alertBody);
