@@ -326,9 +326,18 @@ public class AlarmController : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// The device vibrates for as long as the _vibrator object lives.
+	/// </summary>
 	private static void _TurnOnVibrate() {
+		if (_vibrator == null) {
+			_vibrator = new GameObject("Vibrator");
+			_vibrator.AddComponent<Vibrator>();
+		}
 	}
 	
 	private static void _TurnOffVibrate() {
+		Destroy(_vibrator);
+		_vibrator = null;
 	}
 }

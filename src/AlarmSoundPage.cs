@@ -125,10 +125,10 @@ public partial class AlarmSoundPage : AlarmPageView {
 		deleteButtonsVisible = true;
 		for (int i = 0; i < list_recordedSounds.entries.Count; i++) {
 			InputResponder aDeleteButton = (GameObject.Instantiate(deleteButtonPrefab.gameObject) as GameObject).GetComponent<InputResponder>();
+			aDeleteButton.transform.parent = list_recordedSounds.entries[i].transform;
 			aDeleteButton.transform.localScale = new Vector3(1, 1, 1);
 			aDeleteButton.transform.localPosition = Vector3.zero;
 			aDeleteButton.transform.localRotation = new Quaternion(0, 0, 0, 0);
-			aDeleteButton.transform.parent = list_recordedSounds.entries[i].transform;
 			
 			int row = i;
 			aDeleteButton.onTouch = () => doDelete(row);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Runtime.InteropServices;
 
 /// <summary>
 /// Plays one sound file at a time: built-in sounds from the app's folders, imported ones from the
@@ -12,8 +13,20 @@ public class AudioPlayer : MonoBehaviour {
 	
 	public static AudioPlayer inst;
 	
+	// The native alarm sound's stop (stopIOSAlarmSound, AlarmController.TurnOffAlarm) stops this player.
+	delegate void StopCall();
+	private static StopCall stopCall = Stop;
+	
+	[DllImport("__Internal")]
+	private static extern void setAlarmSoundStop(StopCall stop);
+	
 	void Awake() {
 		inst = this;
+		setAlarmSoundStop(stopCall);
+	}
+	
+	public static void Stop() {
+		if (inst != null) inst.audio.Stop();
 	}
 	
 	/// <summary>

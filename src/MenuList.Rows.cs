@@ -49,6 +49,7 @@ public partial class MenuList {
 		if (!entry) entry = Instantiate(entryPrefab) as ListEntry;
 		entry.gameObject.SetActive(true);
 		entry.transform.parent = transform;
+		entry.transform.localScale = Vector3.one;
 		entry.transform.localPosition = new Vector3(0.0f, -(FUDGE - 0.308f) - ENTRY_HEIGHT * index, -1.764f);
 		entry.index = index;
 		entry.text = text;

@@ -27,12 +27,4 @@ public partial class Monte_CupShuffler {
 		}
 		return best;
 	}
-
-	/// <summary>
-	/// After a miss: the cups take presses again and are shuffled anew.
-	/// </summary>
-	public void nextRound(){
-		btn1.enabled = btn2.enabled = btn3.enabled = true;
-		StartCoroutine(play());
-	}
 }

@@ -14,7 +14,6 @@ public class Monte_Stranger : MonoBehaviour {
 	public float completeDelay = 2f;
 
 	private int errors = 0;
-	private bool revealing = false;
 
 	void Awake(){
 		instance = this;
@@ -30,8 +29,8 @@ public class Monte_Stranger : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Wrong cup: the clock runs from the chosen cup back along the path to its own cup, the miss is
-	/// counted, and once any reveal is over the cups are shuffled again.
+	/// Wrong cup: the clock runs from the chosen cup back along the path to its own cup, and the miss
+	/// is counted.
 	/// </summary>
 	public void fail(BezierHelper path){
 		errors++;
@@ -91,21 +90,15 @@ public class Monte_Stranger : MonoBehaviour {
 		placePrize(s.clockState);
 
 		Monte_Controller.missedTarget();
-		yield return new WaitForSeconds(1f);
-		while(revealing)
-			yield return null;
-		s.nextRound();
 	}
 
 	private IEnumerator reveal(float delay){
-		revealing = true;
 		Monte_CupShuffler s = Monte_CupShuffler.instance;
 		placePrize(s.clockState);
 		GameObject cup = s.cupAt(s.clockState);
 		yield return StartCoroutine(raise(cup, liftHeight, delay));
 		yield return new WaitForSeconds(1f);
 		yield return StartCoroutine(raise(cup, -liftHeight, delay));
-		revealing = false;
 	}
 
 	// Puts the clock, shown, at the slot's x and y; returns where it is.

@@ -23,6 +23,19 @@ public class Vibrator : MonoBehaviour {
 	}
 	
 	/// <summary>
+	/// Vibrates once every interval seconds while it lives (a ringing alarm, AlarmController).
+	/// </summary>
+	public float interval = 2f;
+	private float nextVibration;
+	
+	void Update () {
+		if (Time.time >= nextVibration) {
+			Vibrate(interval);
+			nextVibration = Time.time + interval;
+		}
+	}
+	
+	/// <summary>
 	/// Yields exactly one frame.
 	/// </summary>
 	IEnumerator waitFrame(){

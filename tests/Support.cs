@@ -16,6 +16,7 @@ public static class Support
 		Alarm.alarmsList = null;
 		Alarm.alarmIsOccuring = false;
 		Alarm.testAlarmIndex = -1;
+		AlarmsTab.transitionActive = false;
 		NotificationServices.CancelAllLocalNotifications();
 		chartboost.answers.Clear();
 		return dir;

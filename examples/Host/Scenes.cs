@@ -8,6 +8,7 @@ public static class Scenes
 		Player.RegisterScene("Clock", ClockScene.Build);
 		DebugScenes.Register();
 		Player.RegisterScene("UserGuide", () => Camera());
+		MinigameScenes.Register();
 	}
 
 	// The scene's camera: orthographic, 15 units tall, looking along +z from z -50.

@@ -21,10 +21,14 @@ public static class SoundPages
 		page.list_ringtones = SoundList("Ringtones", lists, -5, AlarmController.ringtones);
 		page.list_alarmAndVoice = SoundList("AlarmAndVoice", lists, -15, AlarmController.alarmAndVoice);
 		page.list_recordedSounds = Make.List("RecordedSounds", lists, -18, new string[0], new int[0]);
+		foreach (MenuList list in new[] { page.list_alarmSounds, page.list_ringtones, page.list_alarmAndVoice, page.list_recordedSounds })
+			list.gameObject.AddComponent<RowNames>();
 		page.checkmark = Make.Sprite("Checkmark", t, "checkmark").gameObject;
 		InputResponder delete = Player.Prefab("DeleteButton").AddComponent<InputResponder>();
-		delete.gameObject.AddComponent<BoxCollider>().size = new Vector3(1, 1, 0.2f);
-		Make.Text("Label", delete.transform, "DELETE");
+		BoxCollider box = delete.gameObject.AddComponent<BoxCollider>();
+		box.size = new Vector3(1.5f, 1, 0.2f);
+		box.center = new Vector3(4, 0, -0.5f);
+		Make.Text("Label", delete.transform, "DELETE", 4, 0, -0.5f);
 		page.deleteButtonPrefab = delete;
 		return page;
 	}
@@ -36,7 +40,21 @@ public static class SoundPages
 		foreach (KeyValuePair<int, string> sound in sounds)
 			foreach (KeyValuePair<string, string> display in AlarmController.defaultAlarmNames)
 				if (display.Value == sound.Value) rows[display.Key] = sound.Key;
-		return Make.List(name, parent, y, new List<string>(rows.Keys).ToArray(), new List<int>(rows.Values).ToArray());
+		MenuList list = Make.List(name, parent, y, new List<string>(rows.Keys).ToArray(), new List<int>(rows.Values).ToArray());
+		// The background hangs below the list's top, as a top-anchored sprite, not over the header.
+		list.middle.transform.localPosition = new Vector3(0, -0.65f * rows.Count);
+		return list;
+	}
+
+	// Names a list's rows as they read, so that `tap` reaches a row: AlarmSounds/BIRDS.
+	public class RowNames : MonoBehaviour
+	{
+		void LateUpdate()
+		{
+			MenuList list = GetComponent<MenuList>();
+			foreach (ListEntry e in list.entries)
+				e.name = (e.text ?? list.entryStrings[e.index]).ToUpper();
+		}
 	}
 
 	public static RecordView RecordPage(AlarmsTab tab, Transform pages)

@@ -22,6 +22,8 @@ namespace UnityEngine
 			set
 			{
 				if (value == _parent) return;
+				for (Transform t = value; t != null; t = t._parent)
+					if (t == this) { Debug.LogError("Cannot make " + name + " a child of itself or of its own child"); return; }
 				Vector3 p = position, s = lossyScale;
 				Quaternion r = rotation;
 				if (_parent != null) _parent.children.Remove(this);

@@ -5,11 +5,21 @@
 int statusBarVisible = 1;
 int alarmSoundStopCount = 0;
 
+/* The player that sounds the alarm (AudioPlayer) gives its stop here; stopIOSAlarmSound stops it. */
+static void (*alarmSoundStop)(void);
+
+void setAlarmSoundStop(void (*stop)(void))
+{
+	alarmSoundStop = stop;
+}
+
 void stopIOSAlarmSound(void)
 {
 	alarmSoundStopCount++;
 	printf("ios: stop alarm sound\n");
 	fflush(stdout);
+	if (alarmSoundStop)
+		alarmSoundStop();
 }
 
 /* C# bool is marshalled as a 4-byte int. */
