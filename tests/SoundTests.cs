@@ -128,6 +128,7 @@ public class SoundTests : System.IDisposable
 	[Fact]
 	public void RingingPlaysVibratesAndLightsTheClockUntilTurnedOff()
 	{
+		Support.Fresh();
 		Support.Keep(new Alarm { alarmID = 0, alarmSound = "birds" });
 		Support.Start("Clock");
 		ClockLoader.load(1);
@@ -148,6 +149,7 @@ public class SoundTests : System.IDisposable
 	[Fact]
 	public void TheSnoozePopupOffersTheNextAlarmsTimePastTheFirst()
 	{
+		Support.Fresh();
 		Support.Keep(new Alarm { alarmID = 0, alarmHour = 7, alarmMinute = 5 }, new Alarm { alarmID = 1, alarmHour = 9 });
 		Support.Start("Clock");
 		AlarmController controller = Device.Find("AlarmController").GetComponent<AlarmController>();
@@ -161,6 +163,7 @@ public class SoundTests : System.IDisposable
 	[Fact]
 	public void ANoneOrUnknownSoundRingsNothing()
 	{
+		Support.Fresh();
 		Support.Keep(new Alarm { alarmID = 0, alarmSound = "none" }, new Alarm { alarmID = 1, alarmSound = "nosuch" });
 		Support.Start("Clock");
 		for (Alarm.testAlarmIndex = 0; Alarm.testAlarmIndex < 2; Alarm.testAlarmIndex++) {
