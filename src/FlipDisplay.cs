@@ -15,39 +15,51 @@ public class FlipDisplay : MonoBehaviour
 	private bool done = false;
 	
 	/// <summary>
-	/// The shortest time between two flips; a flip asked for sooner is skipped.
+	/// The shortest time between two flip animations; a change sooner is shown without one.
 	/// </summary>
 	public float flipTime = 0.4f;
 	
-	private string text = "";
+	private string text = null;
+	private string shown = null;
 	private float lastFlip = -1000.0f;
 	private FlipDisplay flipping;
 	
 	/// <summary>
-	/// Shows the value at once; flip animates a change.
+	/// Shows the value, flipping when it changes.
 	/// </summary>
 	public void setText(string s)
 	{
+		if (s == text)
+			return;
+		
 		text = s;
+		flip();
+	}
+	
+	/// <summary>
+	/// A copy of the face as it is shown flips away and uncovers this one with the latest value.
+	/// </summary>
+	public void flip()
+	{
+		if (shown != null && Time.time - lastFlip >= flipTime)
+		{
+			lastFlip = Time.time;
+			flipping = Instantiate(flipDisplayPrefab != null ? flipDisplayPrefab : this, transform.position, transform.rotation) as FlipDisplay;
+			flipping.transform.parent = transform.parent;
+			flipping.show(shown);
+			flipping.StartCoroutine(flipping.runFlipAnimation(this));
+		}
+		
+		show(text);
+	}
+	
+	private void show(string s)
+	{
+		shown = s;
 		topItem1.SetSprite(s);
 		topItem2.SetSprite(s);
 		bottomItem1.SetSprite(s);
 		bottomItem2.SetSprite(s);
-	}
-	
-	/// <summary>
-	/// A copy of the face as it is now flips away and uncovers this one.
-	/// </summary>
-	public void flip()
-	{
-		if (Time.time - lastFlip < flipTime)
-			return;
-		
-		lastFlip = Time.time;
-		flipping = Instantiate(flipDisplayPrefab != null ? flipDisplayPrefab : this, transform.position, transform.rotation) as FlipDisplay;
-		flipping.transform.parent = transform.parent;
-		flipping.setText(text);
-		flipping.StartCoroutine(flipping.runFlipAnimation(this));
 	}
 	
 	/// <summary>
@@ -57,7 +69,6 @@ public class FlipDisplay : MonoBehaviour
 	{
 		if (flipping != null)
 			Destroy(flipping.gameObject);
-		lastFlip = -1000.0f;
 	}
 	
 	public void Awake()

@@ -52,7 +52,8 @@ public class ClockTests
 			UserGuideController.requiredTime = "07:31:00";
 			Player.Step();
 			Assert.Equal("31", Sprite(face, "Minute/Top/TopItem1"));
-			Assert.Equal(2, face.GetComponentsInChildren<FlipDisplay>().Length - 4);
+			// The five displays and the copy of the old minute flipping away.
+			Assert.Equal(6, face.GetComponentsInChildren<FlipDisplay>().Length);
 		}
 		finally
 		{
