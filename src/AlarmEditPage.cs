@@ -51,6 +51,7 @@ public class AlarmEditPage : AlarmPageView {
 		}
 		
 		updateRepeatButtons();
+		tglSnooze.setIsOn(alarmsTab.tempAlarm.snoozeAllowed);
 		
 		string alarmName = alarmsTab.tempAlarm.alarmName;
 		if (alarmName == "") {
@@ -124,16 +125,13 @@ public class AlarmEditPage : AlarmPageView {
 	}
 	
 	/// <summary>
-	/// Converts to 24-hour time: "3" PM gives 15, and "12" PM gives 24, which wraps to 0.
+	/// Converts to 24-hour time: "3" PM gives 15, "12" AM gives 0 and "12" PM gives 12.
 	/// </summary>
 	private void changeAlarmTime(string h, string m, string mer) {
 		// int.Parse throws on non-numeric input.
-		int lHour = int.Parse(h), lMin = int.Parse(m);
+		int lHour = int.Parse(h) % 12, lMin = int.Parse(m);
 		if (mer == "PM" || mer == "pm") {
 			lHour += 12;
-		}
-		if (lHour >= 24) {
-			lHour = 0;
 		}
 		
 		alarmsTab.tempAlarm.alarmHour = lHour;

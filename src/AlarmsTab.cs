@@ -38,7 +38,10 @@ public class AlarmsTab : MonoBehaviour {
 		soundPage.gameObject.SetRecursively("ButtonHidden");
 		recordPage.gameObject.SetRecursively("ButtonHidden");
 		
-		if (pageStack.Count == 0) pushPage(alarmsPage, false);
+		if (pageStack.Count == 0) {
+			pageStack.Add(alarmsPage);
+			transition(alarmsPage, 0, 0, false);
+		}
 	}
 	
 	/// <summary>
@@ -176,10 +179,11 @@ public class AlarmsTab : MonoBehaviour {
 		targetAlarm.CopyFrom(tempAlarm);
 		if (!Alarm.alarmsList.Contains(targetAlarm)) {
 			targetAlarm.alarmID = Alarm.FreeAlarmID();
-			if (targetAlarm.alarmID != -1) Alarm.alarmsList.Add(targetAlarm);
+			if (targetAlarm.alarmID != -1) Alarm.alarmsList.Insert(Alarm.alarmsList.FindAll(a => a.alarmID < targetAlarm.alarmID).Count, targetAlarm);
 		}
 		Alarm.SaveAlarms();
 		AlarmController.ScheduleAllAlarms(false);
+		PrefsX.numSetAlarm += 1;
 		int fpAlarmCount = 0;
 		
 		// Counted after the copy-back: enabled alarms whose sound is neither "" nor "none".
