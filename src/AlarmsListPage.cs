@@ -94,13 +94,13 @@ public partial class AlarmsListPage : AlarmPageView {
 			var alarmView = child.GetComponent<AlarmView>();
 			
 			// Children that are not AlarmViews and demo toggles are left alone.
-			if (alarmView == null || alarmView.toggle.demoOff) {
+			if (alarmView == null || alarmView.btnShowRemove.demoOff) {
 				continue;
 			}
 			
-			alarmView.toggle.toggleButtonOnWithoutNotification(!animated);
+			alarmView.btnShowRemove.toggleButtonOnWithoutNotification(!animated);
 			
-			alarmView.toggle.disabled = !offeringEdit;
+			alarmView.btnShowRemove.disabled = !offeringEdit;
 		}
 	}
 }

@@ -33,6 +33,10 @@ public class InputResponder : MonoBehaviour {
 	public int screenWidth;
 	public int screenHeight;
 	public tk2dSprite buttonClickedOverlay;
+	/// <summary>
+	/// A demo row's control, left alone by the list's edit mode.
+	/// </summary>
+	public bool demoOff;
 	
 	private ResponderAnimator _animator;
 	
@@ -65,6 +69,13 @@ public class InputResponder : MonoBehaviour {
 		if (onTouch != null) onTouch();
 		if (clicked != null) clicked();
 		if (clickedWithReference != null) clickedWithReference(this);
+	}
+	
+	/// <summary>
+	/// Puts the responder back to its resting state (state 0) without raising clicked.
+	/// </summary>
+	public void toggleButtonOnWithoutNotification(bool immediate) {
+		animator.State = 0;
 	}
 	
 	public void addCenteredCollider(Vector3 pos) {

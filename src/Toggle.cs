@@ -10,10 +10,6 @@ public class Toggle : InputResponder
 	public tk2dTextMesh lblOff;
 	public GameObject slider;
 	public bool isOn;
-	/// <summary>
-	/// A demo row's switch, left alone by the list's edit mode.
-	/// </summary>
-	public bool demoOff;
 
 	public event Action<bool> changed;
 
@@ -85,21 +81,6 @@ public class Toggle : InputResponder
 			if (changed != null)
 				changed(isOn);
 		}
-	}
-
-	/// <summary>
-	/// Turns the switch on without raising changed, at once or sliding.
-	/// </summary>
-	public void toggleButtonOnWithoutNotification(bool immediate)
-	{
-		if (immediate)
-		{
-			setIsOn(true);
-			return;
-		}
-
-		isOn = true;
-		iTween.MoveTo(slider, new Vector3(onPos.position.x, slider.transform.position.y, slider.transform.position.z), 0.2f);
 	}
 
 	public void fade(bool vis)

@@ -49,6 +49,9 @@ public static class AlarmPages
 		v.btnBack = Make.Button("Back", t, null, -3f, 0, 1, 1);
 		v.btnEdit = Make.Button("Edit", t, null, 0, 0, 3, 1);
 		v.btnRemove = Make.Button("Remove", t, "REMOVE", 4.4f, 0, 1.2f, 1);
+		// Outside edit mode, with no REMOVE revealed.
+		v.btnShowRemove.disabled = true;
+		v.btnRemove.enabled = v.btnBack.enabled = false;
 		return v;
 	}
 
