@@ -81,7 +81,7 @@ public static class Device
 			tk2dSprite sprite = go.GetComponent<tk2dSprite>();
 			if (text != null && text.text != "" && text.color.a > 0.1f)
 				s.AppendLine(Path(t) + ": \"" + text.text + "\"" + (text.color.a < 1 ? " (faint)" : ""));
-			else if (sprite != null && sprite.spriteName != "" && sprite.color.a > 0.1f)
+			else if (sprite != null && sprite.enabled && sprite.spriteName != "" && sprite.color.a > 0.1f)
 				s.AppendLine(Path(t) + ": " + sprite.spriteName + (t.localEulerAngles.z != 0 ? " turned " + Math.Round(t.localEulerAngles.z) : ""));
 		}
 		foreach (Transform child in t)
