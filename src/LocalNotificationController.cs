@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LocalNotificationController {
 	/// <summary>
-	/// Fires minutes and seconds from now. Minutes -1 is a cancel request whose message names the
+	/// Fires minutes and seconds from now's whole second. Minutes -1 is a cancel request whose message names the
 	/// alarm; a notification carries no alarm ID, so the request is only logged, and the save path
 	/// cancels all notifications and schedules the enabled alarms again.
 	/// </summary>
@@ -16,7 +16,8 @@ public class LocalNotificationController {
 		}
 		
 		LocalNotification notification = new LocalNotification();
-		notification.fireDate = System.DateTime.Now.AddMinutes(minutes).AddSeconds(seconds);
+		System.DateTime now = System.DateTime.Now;
+		notification.fireDate = now.AddTicks(-(now.Ticks % System.TimeSpan.TicksPerSecond)).AddMinutes(minutes).AddSeconds(seconds);
 		notification.alertBody = message;
 		notification.soundName = sound;
 		NotificationServices.ScheduleLocalNotification(notification);

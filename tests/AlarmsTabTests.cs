@@ -32,24 +32,31 @@ public class AlarmsTabTests
 	public void AddingAnAlarmListsStoresAndSchedulesIt()
 	{
 		string dir = Support.Fresh();
+		TextWriter stdout = Console.Out, log = new StringWriter();
+		Console.SetOut(log);
 		Support.Start("Clock");
+		Console.SetOut(stdout);
+		Assert.DoesNotContain("less than zero", log.ToString());
 		Support.Tap(Support.Pages + "AlarmsPage/ADD");
 		Assert.Equal("ADD ALARM", Support.Text("UI/AlarmsTab/Title"));
 		Assert.Equal((DateTime.Now.Hour + 1) % 24, AlarmsTab.inst.tempAlarm.alarmHour);
 
-		PickTime(7, 5);
+		PickTime(12, 5);
 		Support.Tap(Edit + "Day2");
 		Support.Tap(Edit + "Snooze");
 		Support.Tap(Edit + "SAVE");
 
-		Assert.Equal("7:05", Support.Text(Support.Row + "0/AlarmView(Clone)/Time"));
-		Assert.Equal("AM", Support.Text(Support.Row + "0/AlarmView(Clone)/Meridian"));
+		Assert.Equal("12:05", Support.Text(Support.Row + "0/AlarmView(Clone)/Time"));
+		Assert.Equal("PM", Support.Text(Support.Row + "0/AlarmView(Clone)/Meridian"));
 		Alarm alarm = Alarm.alarmsList[0];
-		Assert.Equal(new object[] { 0, 7, 5, 128 + 4, false }, new object[] { alarm.alarmID, alarm.alarmHour, alarm.alarmMinute, alarm.repeatMask, alarm.snoozeAllowed });
-		Assert.StartsWith("|0|||-1|7|5|y|n|132|", File.ReadAllText(Path.Combine(dir, Alarm.AlarmFilename(0))));
+		Assert.Equal(new object[] { 0, 12, 5, 128 + 4, false }, new object[] { alarm.alarmID, alarm.alarmHour, alarm.alarmMinute, alarm.repeatMask, alarm.snoozeAllowed });
+		Assert.StartsWith("|0|||-1|12|5|y|n|132|", File.ReadAllText(Path.Combine(dir, Alarm.AlarmFilename(0))));
 		DateTime next = Only(NotificationServices.scheduledLocalNotifications);
-		Assert.Equal(DayOfWeek.Tuesday, next.AddSeconds(30).DayOfWeek);
-		Assert.Equal(new TimeSpan(7, 5, 0), new TimeSpan(next.AddSeconds(30).Hour, next.AddSeconds(30).Minute, 0));
+		Assert.Equal(DayOfWeek.Tuesday, next.DayOfWeek);
+		Assert.Equal(new TimeSpan(12, 5, 0), next.TimeOfDay);
+
+		Support.Tap(Support.Pages + "AlarmsPage/ADD");
+		Assert.True(AlarmsTab.inst.editPage.GetComponent<AlarmEditPage>().tglSnooze.isOn);
 	}
 
 	[Fact]
@@ -78,15 +85,15 @@ public class AlarmsTabTests
 	public void EditingAnAlarmMovesItsRowAndNotificationAndCancellingANewOneAddsNothing()
 	{
 		Support.Fresh();
-		Support.Keep(new Alarm { alarmName = "Work", alarmID = 0, alarmHour = 6, alarmMinute = 30 });
+		Support.Keep(new Alarm { alarmName = "Work", alarmID = 0, alarmHour = 6, alarmMinute = 30, snoozeAllowed = false });
 		Support.Start("Clock");
 		Support.Tap(Support.Row + "0/AlarmView(Clone)/Edit");
 		Assert.Equal("EDIT ALARM", Support.Text("UI/AlarmsTab/Title"));
-		PickTime(9, 15);
+		Assert.False(AlarmsTab.inst.editPage.GetComponent<AlarmEditPage>().tglSnooze.isOn);
+		PickTime(0, 15);
 		Support.Tap(Edit + "SAVE");
-		Assert.Equal("9:15", Support.Text(Support.Row + "0/AlarmView(Clone)/Time"));
-		DateTime next = Only(NotificationServices.scheduledLocalNotifications).AddSeconds(30);
-		Assert.Equal(new TimeSpan(9, 15, 0), new TimeSpan(next.Hour, next.Minute, 0));
+		Assert.Equal("12:15", Support.Text(Support.Row + "0/AlarmView(Clone)/Time"));
+		Assert.Equal(new TimeSpan(0, 15, 0), Only(NotificationServices.scheduledLocalNotifications).TimeOfDay);
 
 		Support.Tap(Support.Pages + "AlarmsPage/ADD");
 		Support.Tap(Edit + "CANCEL");
@@ -102,8 +109,11 @@ public class AlarmsTabTests
 		Support.Start("Clock");
 		Support.Tap(Support.Row + "0/AlarmView(Clone)/Switch");
 		Support.Tap(Support.Row + "0/AlarmView(Clone)/Switch");
+		Support.Tap(Support.Row + "0/AlarmView(Clone)/Remove");
 		Assert.Single(NotificationServices.scheduledLocalNotifications);
 
+		Support.Tap(Support.Pages + "AlarmsPage/EDIT");
+		Support.Tap(Support.Row + "0/AlarmView(Clone)/ShowRemove");
 		Support.Tap(Support.Row + "0/AlarmView(Clone)/Remove");
 		Assert.Null(Device.Find(Support.Row + "0/AlarmView(Clone)"));
 		Assert.True(Device.Find(Support.Pages + "AlarmsPage/NoAlarms") != null);
@@ -112,16 +122,20 @@ public class AlarmsTabTests
 	}
 
 	[Fact]
-	public void AlarmsAreListedInTheSameOrderAfterASecondStart()
+	public void AnAddedAlarmTakesItsSlotsPlaceInTheSameOrderAfterASecondStart()
 	{
 		Support.Fresh();
-		Support.Keep(new Alarm { alarmName = "B", alarmID = 0, alarmHour = 9 }, new Alarm { alarmName = "A", alarmID = 1, alarmHour = 7 });
+		Support.Keep(new Alarm { alarmName = "B", alarmID = 0, alarmHour = 9 }, new Alarm { alarmName = "A", alarmID = 2, alarmHour = 7 });
+		Support.Start("Clock");
+		Support.Tap(Support.Pages + "AlarmsPage/ADD");
+		Support.Tap(Edit + "SAVE");
 		for (int start = 0; start < 2; start++)
 		{
+			Assert.Equal("B", Support.Text(Support.Row + "0/AlarmView(Clone)/Name"));
+			Assert.Equal(1, Alarm.alarmsList[1].alarmID);
+			Assert.Equal("A", Support.Text(Support.Row + "2/AlarmView(Clone)/Name"));
 			Alarm.alarmsList = null;
 			Support.Start("Clock");
-			Assert.Equal("B", Support.Text(Support.Row + "0/AlarmView(Clone)/Name"));
-			Assert.Equal("A", Support.Text(Support.Row + "1/AlarmView(Clone)/Name"));
 		}
 	}
 
@@ -137,6 +151,9 @@ public class AlarmsTabTests
 			new Alarm { alarmName = "Earlier", alarmID = 1, alarmHour = earlier.Hour, alarmMinute = earlier.Minute, alarmEnabled = false },
 			new Alarm { alarmName = "Weekly", alarmID = 2, alarmHour = now.Hour, alarmMinute = now.Minute, repeatMask = 128 + (1 << otherDay) });
 		Support.Start("Clock");
+		Support.Tap(Support.Pages + "AlarmsPage/EDIT");
+		Support.Tap(Support.Pages + "AlarmsPage/EDIT");
+		Assert.False(Device.Find(Support.Row + "1/AlarmView(Clone)/Switch").GetComponent<Toggle>().isOn);
 
 		Support.Tap(Support.Row + "1/AlarmView(Clone)/Switch");
 		Assert.True(Alarm.alarmsList[1].alarmEnabled);
@@ -155,7 +172,6 @@ public class AlarmsTabTests
 	public void SavingASecondAlarmWithASoundWarnsAndAnEarlierOneTimeAlarmNeedsATap()
 	{
 		Support.Fresh();
-		PrefsX.numSetAlarm = 1;
 		Support.Keep(new Alarm { alarmName = "One", alarmID = 0, alarmHour = 6, alarmSound = "birds" });
 		Support.Start("Clock");
 		Support.Tap(Support.Pages + "AlarmsPage/ADD");
