@@ -167,14 +167,14 @@ public class Dunk_Ball : InputResponder
 			transform.position = new Vector3(transform.position.x, Mathf.Min(lowerLimitY, lowerLimitY + mouseY), transform.position.z);
 		}
 		
-		throwHelper.addSample(mouseY);
+		throwHelper.addSample(mousePos.y);
 	}
 	
 	public override void onDrop(Vector3 mousePos)
 	{
 		scaleTimeCounter = 0;
 		
-		gravity = throwHelper.getThrowVelocity();
+		gravity = -throwHelper.getThrowVelocity() * Screen.height / (2 * Camera.main.orthographicSize);
 		
 		if (gravity < -25000f || gravity > -2000f)
 		{

@@ -129,8 +129,7 @@ public class MinigameTests
 		}
 	}
 
-	// A drag resets the ball (see the report on throw units); a throw inside the bounds is set as
-	// onDrop sets it.
+	// A short drag resets the ball; a flick of 6 units throws it.
 	[Fact]
 	public void DunkThrowsHitTheTargetUntilTheFinale()
 	{
@@ -146,10 +145,8 @@ public class MinigameTests
 		Assert.Equal(-1.1f, ball.transform.position.y, 3);
 		for (int hit = 1; hit <= 3; hit++)
 		{
-			ball.soapAtRest = false;
-			ball.gravity = -5000;
-			ball.animator.State = Dunk_AnimationManager.WHACK_0_DUNK;
-			Player.Run(0.6f);
+			Device.Drag(ball.gameObject, 0, 6);
+			Player.Run(0.5f);
 			Assert.Equal(hit, ball.timeDisplay.totalScore);
 			Assert.Equal(hit, All<Whack_SmokePuff>().Length);
 			Assert.Equal(hit < 3 ? c.targetPositions[hit].position.x : 0, c.target.transform.position.x);
