@@ -44,8 +44,8 @@ public class Dunk_TimeDisplay : Whack_TimeDisplay {
 	}
 	
 	/// <summary>
-	/// At 1.5 per second, the old digits fade out within about 0.67 s of the 1.5 s wait. The new h1
-	/// and m1 reach full alpha inside the 0.75 s that follows.
+	/// At 1.5 per second, the old digits fade out within about 0.67 s of the 1.5 s wait. The new
+	/// digits reach full alpha inside the 0.75 s that follows.
 	/// </summary>
 	private IEnumerator hideAndShowDisplay(){
 		float t = 0;
@@ -71,6 +71,8 @@ public class Dunk_TimeDisplay : Whack_TimeDisplay {
 
 			h1.alpha = Mathf.MoveTowards (h1.alpha, 1, 1.5f * (Time.deltaTime * 1));
 			m1.alpha = Mathf.MoveTowards (m1.alpha, 1, 1.5f * (Time.deltaTime * 1));
+			h2.alpha = Mathf.MoveTowards (h2.alpha, 1, 1.5f * (Time.deltaTime * 1));
+			m2.alpha = Mathf.MoveTowards (m2.alpha, 1, 1.5f * (Time.deltaTime * 1));
 			
 			yield return null;
 		}

@@ -159,7 +159,8 @@ public class MinigameTests
 		Player.Run(11.3f - Time.timeSinceLevelLoad);
 		Assert.InRange(cover.opacity, 0f, 0.05f);
 		c.target.timeDisplay.switchToTimer();
-		Player.Run(2.1f);
+		Player.Run(2.3f);
 		Assert.Equal("0138", Digits(c.target.timeDisplay));
+		Assert.Equal(1f, c.target.timeDisplay.h2.alpha * c.target.timeDisplay.m2.alpha);
 	}
 }
