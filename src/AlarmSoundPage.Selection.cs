@@ -4,8 +4,8 @@ using System.Collections.Generic;
 public partial class AlarmSoundPage {
 	/// <summary>
 	/// A built-in row's ID is the key of its sound in AlarmController's tables; a recorded row
-	/// (ID -1) picks the recorded sound at the clicked row. The pick becomes the alarm's sound and
-	/// is previewed.
+	/// (ID -1) picks the recorded sound at the clicked row. The pick becomes the alarm's sound,
+	/// its file the notification's sound ("none" gives none), and is previewed.
 	/// </summary>
 	public void listItemClicked(int id) {
 		string sound = null;
@@ -22,6 +22,7 @@ public partial class AlarmSoundPage {
 		if (sound == null) return;
 		
 		alarmsTab.tempAlarm.alarmSound = sound;
+		alarmsTab.tempAlarm.notificationSound = sound == "none" ? "" : id == -1 ? AlarmController.recordedSoundFilenames()[row] : sound + ".caf";
 		SelectSound(id);
 	}
 	

@@ -50,7 +50,7 @@ public class SoundTests : System.IDisposable
 		Support.Tap(Edit + "SAVE");
 		Alarm.alarmsList = null;
 		Alarm.LoadAlarmsFromFile();
-		Assert.Equal("birds", Alarm.alarmsList[0].alarmSound);
+		Assert.Equal(new[] { "birds", "birds.caf", "birds.caf" }, new[] { Alarm.alarmsList[0].alarmSound, Alarm.alarmsList[0].notificationSound, NotificationServices.scheduledLocalNotifications[0].soundName });
 	}
 
 	[Fact]
@@ -73,7 +73,7 @@ public class SoundTests : System.IDisposable
 		MenuList list = OpenSoundPage().list_recordedSounds;
 		Assert.Equal(new[] { "SOUND 01:", "SOUND 02:", "RECORD NEW SOUND", "DELETE SOUNDS" }, Rows(list));
 		Support.Tap(Recorded + "SOUND 02:");
-		Assert.Equal("rec2.wav", AlarmsTab.inst.tempAlarm.alarmSound);
+		Assert.Equal(new[] { "rec2.wav", "rec2.wav" }, new[] { AlarmsTab.inst.tempAlarm.alarmSound, AlarmsTab.inst.tempAlarm.notificationSound });
 		Assert.Equal(dir + "/recordedsounds/rec2.wav", Sound.clip.name);
 
 		Support.Tap(Recorded + "DELETE SOUNDS");
