@@ -116,7 +116,7 @@ public class AlarmController : MonoBehaviour {
 			
 			_TurnOnVibrate();
 
-			AudioPlayer.PlayExclusive(filename, isRecordedSound ? AudioPlayer.Style.Imported : AudioPlayer.Style.Builtin);
+			AudioPlayer.PlayExclusive(filename, isRecordedSound ? AudioPlayer.Style.Imported : AudioPlayer.Style.Builtin, fpVolume:General.alarmVolume);
 			// This is set only after playback has been started.
 			Alarm.alarmIsOccuring = true;
 		} else {

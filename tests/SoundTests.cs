@@ -138,7 +138,7 @@ public class SoundTests : System.IDisposable
 		Alarm.alarmsList[0].StartAlarm();
 		UnityEngine.Player.Run(3f);
 		Renderer light = Device.Find("DigitalClock(Clone)/AlarmIndicator").GetComponent<Renderer>();
-		Assert.Equal(new object[] { "alarmsounds/birds.caf", true, true, buzz + 2, true }, new object[] { Sound.clip.name, Sound.isPlaying, Alarm.alarmIsOccuring, Handheld.vibrationCount, light.enabled });
+		Assert.Equal(new object[] { "alarmsounds/birds.caf", true, 0.6f, true, buzz + 2, true }, new object[] { Sound.clip.name, Sound.isPlaying, Sound.volume, Alarm.alarmIsOccuring, Handheld.vibrationCount, light.enabled });
 
 		AlarmController.SetVolume(1f);
 		AlarmController.TurnOffAlarm();
