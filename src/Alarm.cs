@@ -208,11 +208,12 @@ public partial class Alarm {
 		}
 
         for (int i = 0; i < Alarm.alarmsList.Count; i++) {
-            // Only continues when 0 <= alarmID < Count. TurnOnAlarm then plays
-            // alarmsList[testAlarmIndex], not necessarily this alarm.
-            if (i != alarmID) continue;
+            // The listed alarm with this alarmID, at any position; TurnOnAlarm plays
+            // alarmsList[testAlarmIndex].
+            if (Alarm.alarmsList[i].alarmID != alarmID) continue;
 
 			alarmIsOccuring = true;
+			testAlarmIndex = i;
 			
 			AlarmController.TurnOnAlarm();
  

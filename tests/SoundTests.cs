@@ -129,13 +129,12 @@ public class SoundTests : System.IDisposable
 	public void RingingPlaysVibratesAndLightsTheClockUntilTurnedOff()
 	{
 		Support.Fresh();
-		Support.Keep(new Alarm { alarmID = 0, alarmSound = "birds" });
+		Support.Keep(new Alarm { alarmID = 0, alarmSound = "radio" }, new Alarm { alarmID = 2, alarmSound = "birds" });
 		Support.Start("Clock");
 		ClockLoader.load(1);
 		AlarmController.SetVolume(0.6f);
-		Alarm.testAlarmIndex = 0;
 		int buzz = Handheld.vibrationCount;
-		Alarm.alarmsList[0].StartAlarm();
+		Alarm.alarmsList[1].StartAlarm();
 		UnityEngine.Player.Run(3f);
 		Renderer light = Device.Find("DigitalClock(Clone)/AlarmIndicator").GetComponent<Renderer>();
 		Assert.Equal(new object[] { "alarmsounds/birds.caf", true, 0.6f, true, buzz + 2, true }, new object[] { Sound.clip.name, Sound.isPlaying, Sound.volume, Alarm.alarmIsOccuring, Handheld.vibrationCount, light.enabled });
