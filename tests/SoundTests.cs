@@ -50,7 +50,7 @@ public class SoundTests : System.IDisposable
 		Support.Tap(Edit + "SAVE");
 		Alarm.alarmsList = null;
 		Alarm.LoadAlarmsFromFile();
-		Assert.Equal("birds", Alarm.alarmsList[0].alarmSound);
+		Assert.Equal(new[] { "birds", "birds.caf", "birds.caf" }, new[] { Alarm.alarmsList[0].alarmSound, Alarm.alarmsList[0].notificationSound, NotificationServices.scheduledLocalNotifications[0].soundName });
 	}
 
 	[Fact]
@@ -73,7 +73,7 @@ public class SoundTests : System.IDisposable
 		MenuList list = OpenSoundPage().list_recordedSounds;
 		Assert.Equal(new[] { "SOUND 01:", "SOUND 02:", "RECORD NEW SOUND", "DELETE SOUNDS" }, Rows(list));
 		Support.Tap(Recorded + "SOUND 02:");
-		Assert.Equal("rec2.wav", AlarmsTab.inst.tempAlarm.alarmSound);
+		Assert.Equal(new[] { "rec2.wav", "rec2.wav" }, new[] { AlarmsTab.inst.tempAlarm.alarmSound, AlarmsTab.inst.tempAlarm.notificationSound });
 		Assert.Equal(dir + "/recordedsounds/rec2.wav", Sound.clip.name);
 
 		Support.Tap(Recorded + "DELETE SOUNDS");
@@ -129,16 +129,15 @@ public class SoundTests : System.IDisposable
 	public void RingingPlaysVibratesAndLightsTheClockUntilTurnedOff()
 	{
 		Support.Fresh();
-		Support.Keep(new Alarm { alarmID = 0, alarmSound = "birds" });
+		Support.Keep(new Alarm { alarmID = 0, alarmSound = "radio" }, new Alarm { alarmID = 2, alarmSound = "birds" });
 		Support.Start("Clock");
 		ClockLoader.load(1);
 		AlarmController.SetVolume(0.6f);
-		Alarm.testAlarmIndex = 0;
 		int buzz = Handheld.vibrationCount;
-		Alarm.alarmsList[0].StartAlarm();
+		Alarm.alarmsList[1].StartAlarm();
 		UnityEngine.Player.Run(3f);
 		Renderer light = Device.Find("DigitalClock(Clone)/AlarmIndicator").GetComponent<Renderer>();
-		Assert.Equal(new object[] { "alarmsounds/birds.caf", true, true, buzz + 2, true }, new object[] { Sound.clip.name, Sound.isPlaying, Alarm.alarmIsOccuring, Handheld.vibrationCount, light.enabled });
+		Assert.Equal(new object[] { "alarmsounds/birds.caf", true, 0.6f, true, buzz + 2, true }, new object[] { Sound.clip.name, Sound.isPlaying, Sound.volume, Alarm.alarmIsOccuring, Handheld.vibrationCount, light.enabled });
 
 		AlarmController.SetVolume(1f);
 		AlarmController.TurnOffAlarm();
