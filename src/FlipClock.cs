@@ -78,9 +78,11 @@ public class FlipClock : Clock
 		
 		hourDisplay.setText(hour.ToString());
 		minuteDisplay.setText(minute.ToString("00"));
-		dayOfWeekDisplay.setText(dayOfWeek.ToString());
+		dayOfWeekDisplay.setText((7 - dayOfWeek).ToString());
 		dayOfMonthDisplay.setText(dayOfMonth.ToString());
 		monthDisplay.setText((month + 1).ToString());
+		amIndicator.renderer.enabled = isAm;
+		pmIndicator.renderer.enabled = !isAm;
 
 		lastMin = minute;
 		lastHour = hour;

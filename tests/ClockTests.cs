@@ -47,11 +47,13 @@ public class ClockTests
 			ClockLoader.load(2);
 			Player.Run(0.1f);
 			face = ClockLoader.inst.currentClock;
-			Assert.Equal(new[] { "7", "30", today.Day.ToString(), today.Month.ToString() },
-				new[] { Sprite(face, "Hour/Top/TopItem1"), Sprite(face, "Minute/Top/TopItem1"), Sprite(face, "DayOfMonth/Top/TopItem1"), Sprite(face, "Month/Top/TopItem1") });
-			UserGuideController.requiredTime = "07:31:00";
+			Assert.Equal(new[] { "7", "30", ((int)today.DayOfWeek).ToString(), today.Day.ToString(), today.Month.ToString() },
+				new[] { Sprite(face, "Hour/Top/TopItem1"), Sprite(face, "Minute/Top/TopItem1"), Sprite(face, "DayOfWeek/Top/TopItem1"), Sprite(face, "DayOfMonth/Top/TopItem1"), Sprite(face, "Month/Top/TopItem1") });
+			Assert.Equal(new[] { true, false }, new[] { face.transform.FindChild("AM").renderer.enabled, face.transform.FindChild("PM").renderer.enabled });
+			UserGuideController.requiredTime = "19:31:00";
 			Player.Step();
 			Assert.Equal("31", Sprite(face, "Minute/Top/TopItem1"));
+			Assert.Equal(new[] { false, true }, new[] { face.transform.FindChild("AM").renderer.enabled, face.transform.FindChild("PM").renderer.enabled });
 			// The five displays and the copy of the old minute flipping away.
 			Assert.Equal(6, face.GetComponentsInChildren<FlipDisplay>().Length);
 		}
