@@ -310,6 +310,7 @@ public class PurchaseManager : MonoBehaviour
 				products[product.productIdentifier].price = product.price;
 				GameObject buyButton = (GameObject)Instantiate(Resources.Load("BuyButton"));
 				buyButton.GetComponent<IAPItem>().Initialize(product.title, product.price, product.productIdentifier, product.productIdentifier);
+				buyButton.transform.parent = AlarmsTab.inst.transform.FindChild("alarms_ui/SubPageManager/InAppPurchasesPage/Contents");
 				buyButton.transform.localPosition = new Vector3(0.0f, (0.754f - (float)updateY * 2.82f), 0.0f);
 
 				++updateY;

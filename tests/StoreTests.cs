@@ -25,10 +25,12 @@ public class StoreTests
 			Assert.Equal(i.productID, i.transform.FindChild("Viewport/Content/Title_text").GetComponent<tk2dTextMesh>().text);
 
 		Tap(Go("ClockTab"));
+		Assert.Null(Go("BuyButton(Clone)"));
+		Tap(Go("UI/TabBar/AlarmsTab"));
 		for (int n = 0; n < 2; n++)
 		{
 			AlarmsTab.iapPurchasesDirty = false;
-			Tap(Go("BuyButton(Clone)"));
+			Tap(Go(Store + "Contents/BuyButton(Clone)"));
 			Assert.True(AlarmsTab.iapPurchasesDirty);
 			Assert.False(Purchased);
 			Assert.False(UIManager.SHOW_BUSY_INDICATOR);
@@ -36,7 +38,6 @@ public class StoreTests
 		}
 		Assert.Equal(0, PlayerPrefs.GetInt("IAP_MinigamesUnlocked"));
 
-		Tap(Go("UI/TabBar/AlarmsTab"));
 		Tap(Go(Store + "Restore"));
 		Assert.False(Purchased);
 		Assert.False(UIManager.SHOW_BUSY_INDICATOR);

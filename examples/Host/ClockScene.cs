@@ -123,9 +123,13 @@ public static class ClockScene
 		Make.Text("Title_text", content, "");
 		Make.Text("Price_text", content, "", 3);
 		Make.Text("Sprite_string", content, "", -3);
-		go.AddComponent<BoxCollider>().size = new Vector3(8, 2, 0.2f);
+		// On the store page's list: the button before the list's background, its DETAILS before the rows.
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = new Vector3(8, 2, 0.2f);
+		box.center = new Vector3(0, 0, -0.5f);
 		IAPItem item = go.AddComponent<IAPItem>();
 		item.detailsButton = Make.Button("Details", go.transform, "DETAILS", 3, -0.5f);
+		item.detailsButton.transform.localPosition = new Vector3(3, -0.5f, -2);
 		go.AddComponent<InputResponder>();
 		return go;
 	}
