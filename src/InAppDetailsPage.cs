@@ -12,6 +12,7 @@ public class InAppDetailsPage : AlarmPageView
 	{
 		base.Awake();
 		minigamePreviewPage = transform.parent.GetComponentsInChildren<MinigamePreviewPage>(true)[0];
+		iapPreviews = transform.Find("Contents/IAPPreviews");
 
 		if (productID == PurchaseManager.MINIGAME_1_PID)
 		{
@@ -25,7 +26,6 @@ public class InAppDetailsPage : AlarmPageView
 		else
 		{
 			MenuList previewsList = transform.Find("Contents/PreviewsList").GetComponent<MenuList>();
-			iapPreviews = transform.Find("Contents/IAPPreviews");
 
 			previewsList.entryClicked += PreviewContentClicked;
 

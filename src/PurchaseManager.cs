@@ -217,9 +217,9 @@ public class PurchaseManager : MonoBehaviour
 			t.gameObject.SetActive(false);
 		}
 
+		detailsPageObj.GetComponent<InAppDetailsPage>().productID = productID;
 		detailsPageObj.SetActive(true);
 
-		detailsPageObj.GetComponent<InAppDetailsPage>().productID = productID;
 		detailsPageObj.GetComponent<InAppDetailsPage>().onShow();
 	}
 

@@ -63,12 +63,14 @@ public class StoreTests
 		Tap(Row(1).gameObject);
 		Assert.NotNull(Go(Store + "SoundPreviews"));
 
-		PurchaseManager.ShowDetailsPage(PurchaseManager.MINIGAME_1_PID);
-		Player.Run(0.1f);
+		Tap(Go(Store + "Contents/BuyButton(Clone)/Details"));
 		Assert.NotNull(Go(Store + "DetailsPage"));
 		Assert.Null(Go("UI/TabBar"));
 		Assert.Null(Go(Store + "Contents"));
-		Assert.Null(Go(Store + "DetailsPage/CheckMark"));
+		AlarmsTab.iapPurchasesDirty = false;
+		Tap(Go(Store + "DetailsPage/CheckMark"));
+		Assert.True(AlarmsTab.iapPurchasesDirty);
+		Assert.False(Purchased);
 
 		Tap(Go(Store + "DetailsPage/BACK"));
 		Assert.Null(Go(Store + "DetailsPage"));
@@ -87,6 +89,13 @@ public class StoreTests
 	{
 		Support.Fresh();
 		Support.Start("Clock");
+		PurchaseManager.ShowDetailsPage(PurchaseManager.SOUND_PK_3_PID);
+		Player.Run(0.1f);
+		Assert.Null(Go(Store + "DetailsPage/CheckMark"));
+		Tap(Go(Store + "DetailsPage/BACK"));
+		Assert.Null(Go(Store + "DetailsPage"));
+		Assert.NotNull(Go(Store + "Contents"));
+
 		StoreKitBinding.completePurchaseForTest(PurchaseManager.MINIGAME_1_PID);
 		Tap(Row(0).gameObject);
 		PurchaseManager.ShowDetailsPage(PurchaseManager.MINIGAME_1_PID);
@@ -94,13 +103,6 @@ public class StoreTests
 		Tap(Go(Store + "DetailsPage/BACK"));
 		Assert.Null(Go(Store + "GamePreviews"));
 		Assert.NotNull(Go(Store + "DetailsPage"));
-
-		PurchaseManager.ShowDetailsPage(PurchaseManager.SOUND_PK_3_PID);
-		Player.Run(0.1f);
-		Assert.Null(Go(Store + "DetailsPage/CheckMark"));
-		Tap(Go(Store + "DetailsPage/BACK"));
-		Assert.Null(Go(Store + "DetailsPage"));
-		Assert.NotNull(Go(Store + "Contents"));
 	}
 
 	static string[] Moments()
