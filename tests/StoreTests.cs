@@ -25,10 +25,12 @@ public class StoreTests
 			Assert.Equal(i.productID, i.transform.FindChild("Viewport/Content/Title_text").GetComponent<tk2dTextMesh>().text);
 
 		Tap(Go("ClockTab"));
+		Assert.Null(Go("BuyButton(Clone)"));
+		Tap(Go("UI/TabBar/AlarmsTab"));
 		for (int n = 0; n < 2; n++)
 		{
 			AlarmsTab.iapPurchasesDirty = false;
-			Tap(Go("BuyButton(Clone)"));
+			Tap(Go(Store + "Contents/BuyButton(Clone)"));
 			Assert.True(AlarmsTab.iapPurchasesDirty);
 			Assert.False(Purchased);
 			Assert.False(UIManager.SHOW_BUSY_INDICATOR);
@@ -36,7 +38,6 @@ public class StoreTests
 		}
 		Assert.Equal(0, PlayerPrefs.GetInt("IAP_MinigamesUnlocked"));
 
-		Tap(Go("UI/TabBar/AlarmsTab"));
 		Tap(Go(Store + "Restore"));
 		Assert.False(Purchased);
 		Assert.False(UIManager.SHOW_BUSY_INDICATOR);
@@ -62,12 +63,14 @@ public class StoreTests
 		Tap(Row(1).gameObject);
 		Assert.NotNull(Go(Store + "SoundPreviews"));
 
-		PurchaseManager.ShowDetailsPage(PurchaseManager.MINIGAME_1_PID);
-		Player.Run(0.1f);
+		Tap(Go(Store + "Contents/BuyButton(Clone)/Details"));
 		Assert.NotNull(Go(Store + "DetailsPage"));
 		Assert.Null(Go("UI/TabBar"));
 		Assert.Null(Go(Store + "Contents"));
-		Assert.Null(Go(Store + "DetailsPage/CheckMark"));
+		AlarmsTab.iapPurchasesDirty = false;
+		Tap(Go(Store + "DetailsPage/CheckMark"));
+		Assert.True(AlarmsTab.iapPurchasesDirty);
+		Assert.False(Purchased);
 
 		Tap(Go(Store + "DetailsPage/BACK"));
 		Assert.Null(Go(Store + "DetailsPage"));
@@ -86,6 +89,13 @@ public class StoreTests
 	{
 		Support.Fresh();
 		Support.Start("Clock");
+		PurchaseManager.ShowDetailsPage(PurchaseManager.SOUND_PK_3_PID);
+		Player.Run(0.1f);
+		Assert.Null(Go(Store + "DetailsPage/CheckMark"));
+		Tap(Go(Store + "DetailsPage/BACK"));
+		Assert.Null(Go(Store + "DetailsPage"));
+		Assert.NotNull(Go(Store + "Contents"));
+
 		StoreKitBinding.completePurchaseForTest(PurchaseManager.MINIGAME_1_PID);
 		Tap(Row(0).gameObject);
 		PurchaseManager.ShowDetailsPage(PurchaseManager.MINIGAME_1_PID);
@@ -93,13 +103,6 @@ public class StoreTests
 		Tap(Go(Store + "DetailsPage/BACK"));
 		Assert.Null(Go(Store + "GamePreviews"));
 		Assert.NotNull(Go(Store + "DetailsPage"));
-
-		PurchaseManager.ShowDetailsPage(PurchaseManager.SOUND_PK_3_PID);
-		Player.Run(0.1f);
-		Assert.Null(Go(Store + "DetailsPage/CheckMark"));
-		Tap(Go(Store + "DetailsPage/BACK"));
-		Assert.Null(Go(Store + "DetailsPage"));
-		Assert.NotNull(Go(Store + "Contents"));
 	}
 
 	static string[] Moments()
