@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class LocalNotificationController {
 	/// <summary>
-	/// Fires minutes and seconds from now's whole second. Minutes -1 is a cancel request whose message names the
-	/// alarm; a notification carries no alarm ID, so the request is only logged, and the save path
-	/// cancels all notifications and schedules the enabled alarms again.
+	/// Fires minutes and seconds from AlarmMathUtil.WholeSecondNow. Minutes -1 is a cancel request
+	/// whose message names the alarm; a notification carries no alarm ID, so the request is only
+	/// logged, and the save path cancels all notifications and schedules the enabled alarms again.
 	/// </summary>
 	public static void ScheduleLocalNotification(int minutes, int seconds, string message, string sound) {
 		if (minutes == -1) {
@@ -16,8 +16,7 @@ public class LocalNotificationController {
 		}
 		
 		LocalNotification notification = new LocalNotification();
-		System.DateTime now = System.DateTime.Now;
-		notification.fireDate = now.AddTicks(-(now.Ticks % System.TimeSpan.TicksPerSecond)).AddMinutes(minutes).AddSeconds(seconds);
+		notification.fireDate = AlarmMathUtil.WholeSecondNow().AddMinutes(minutes).AddSeconds(seconds);
 		notification.alertBody = message;
 		notification.soundName = sound;
 		NotificationServices.ScheduleLocalNotification(notification);
