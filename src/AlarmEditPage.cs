@@ -114,8 +114,8 @@ public class AlarmEditPage : AlarmPageView {
 		var repeatButtonIndex = repeatButtons.IndexOf(btn);
 		
 		if (repeatButtonIndex != -1) {
-			// Replaces the whole mask with the tapped day plus 128. Tapping index 2 gives 132.
-			alarmsTab.tempAlarm.repeatMask = 128 + (1 << repeatButtonIndex);
+			// Turns the tapped day on or off and sets 128. From 0, tapping index 2 gives 132.
+			alarmsTab.tempAlarm.repeatMask = (alarmsTab.tempAlarm.repeatMask ^ (1 << repeatButtonIndex)) | 128;
 			updateRepeatButtons();
 		}
 	}

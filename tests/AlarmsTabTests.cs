@@ -57,6 +57,10 @@ public class AlarmsTabTests
 
 		Support.Tap(Support.Pages + "AlarmsPage/ADD");
 		Assert.True(AlarmsTab.inst.editPage.GetComponent<AlarmEditPage>().tglSnooze.isOn);
+		Support.Tap(Edit + "Day2");
+		Support.Tap(Edit + "Day4");
+		Support.Tap(Edit + "Day2");
+		Assert.Equal(128 + 16, AlarmsTab.inst.tempAlarm.repeatMask);
 	}
 
 	[Fact]
