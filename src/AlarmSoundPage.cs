@@ -119,16 +119,26 @@ public partial class AlarmSoundPage : AlarmPageView {
 
 	public override void onHide() {
 		AlarmController.PlaySoundPreview("none");
+		
+		list_alarmSounds.onEntrySelected -= entrySelected;
+		list_ringtones.onEntrySelected -= entrySelected;
+		list_alarmAndVoice.onEntrySelected -= entrySelected;
+		list_recordedSounds.onEntrySelected -= entrySelected;
+		
+		list_alarmSounds.entryClicked -= listItemClicked;
+		list_ringtones.entryClicked -= listItemClicked;
+		list_alarmAndVoice.entryClicked -= listItemClicked;
+		list_recordedSounds.entryClicked -= listItemClicked;
 	}
 
 	public void showDeleteButtons() {
 		deleteButtonsVisible = true;
-		for (int i = 0; i < list_recordedSounds.entries.Count; i++) {
+		for (int i = 0; i < idx_recordNew; i++) {
 			InputResponder aDeleteButton = (GameObject.Instantiate(deleteButtonPrefab.gameObject) as GameObject).GetComponent<InputResponder>();
 			aDeleteButton.transform.parent = list_recordedSounds.entries[i].transform;
 			aDeleteButton.transform.localScale = new Vector3(1, 1, 1);
 			aDeleteButton.transform.localPosition = Vector3.zero;
-			aDeleteButton.transform.localRotation = new Quaternion(0, 0, 0, 0);
+			aDeleteButton.transform.localRotation = Quaternion.identity;
 			
 			int row = i;
 			aDeleteButton.onTouch = () => doDelete(row);
