@@ -118,7 +118,8 @@ public class RecordView : AlarmPageView
 
 	public void textFieldFinished(string val)
 	{
-		filename = val;
+		displayName = val;
+		textFieldButton.gameObject.SetActive(true);
 	}
 
 	private static void onFinishedSavingClip(string s)
