@@ -36,15 +36,19 @@ public class SoundTests : System.IDisposable
 	}
 
 	[Fact]
-	public void ChoosingASoundPreviewsItAtTheAlarmVolumeAndSavingKeepsIt()
+	public void ChoosingASoundPreviewsItOnceAtTheAlarmVolumeAndSavingKeepsIt()
 	{
 		Support.Fresh();
 		Support.Start("Clock");
 		AlarmSoundPage page = OpenSoundPage();
 		Assert.Equal(new[] { "CELL PHONE", "FANFARE", "OLD-FASHIONED PHONE", "RADIO", "STANDING ON A BRIGHT STAR", "TICK-TOCK", "WHY NOT RISK EVERYTHING?" }, Rows(page.list_ringtones));
+		Support.Tap(Recorded + "DELETE SOUNDS");
+		Assert.Null(Device.Find(Recorded + "RECORD NEW SOUND/DeleteButton(Clone)"));
+		Support.Tap(Support.Pages + "SoundPage/BACK");
+		Support.Tap(Edit + "Options/SOUND");
 		AlarmController.SetVolume(0.5f);
 		Support.Tap(Sounds + "AlarmSounds/BIRDS");
-		Assert.Equal(new object[] { "alarmsounds/birds.caf", true, 0.5f }, new object[] { Sound.clip.name, Sound.isPlaying, Sound.volume });
+		Assert.Equal(new object[] { "alarmsounds/birds.caf", true, 0.5f, 1 }, new object[] { Sound.clip.name, Sound.isPlaying, Sound.volume, Sound.history.FindAll(c => c.name == Sound.clip.name).Count });
 		Support.Tap(Support.Pages + "SoundPage/BACK");
 		Assert.Equal("BIRDS", Support.Text(Edit + "SoundValue"));
 		Support.Tap(Edit + "SAVE");
@@ -78,6 +82,7 @@ public class SoundTests : System.IDisposable
 
 		Support.Tap(Recorded + "DELETE SOUNDS");
 		Assert.Equal(new[] { true, true, false, false }, list.entries.ConvertAll(e => e.transform.FindChild("DeleteButton(Clone)") != null).ToArray());
+		Assert.Equal(list.entries[1].transform.position, Device.Find(Recorded + "SOUND 02:/DeleteButton(Clone)").transform.position);
 		chartboost.answer(1);
 		Support.Tap(Recorded + "SOUND 02:/DeleteButton(Clone)");
 		Assert.Equal(new object[] { "Delete SOUND 02:?", 4 }, new object[] { chartboost.lastTitle, list.entries.Count });
@@ -105,17 +110,18 @@ public class SoundTests : System.IDisposable
 	}
 
 	[Fact]
-	public void TheRecordPagePlaysTheNamedClipWhileTheBarAdvances()
+	public void TheRecordPagePlaysItsClipWhileTheBarAdvancesAndTypingNamesIt()
 	{
 		Documents();
 		Support.Start("Clock");
 		OpenSoundPage();
+		RecordView page = (RecordView)AlarmsTab.inst.recordPage;
+		page.filename = "rec2.wav";
 		Support.Tap(Recorded + "RECORD NEW SOUND");
 		Support.Tap(Support.Pages + "RecordPage/TextFieldButton");
-		TouchScreenKeyboard.Type("rec2.wav");
-		RecordView page = (RecordView)AlarmsTab.inst.recordPage;
+		TouchScreenKeyboard.Type("Morning");
 		Support.Tap(Support.Pages + "RecordPage/Play");
-		Assert.Equal("rec2.wav", page.filename);
+		Assert.Equal(new[] { "rec2.wav", "Morning" }, new[] { page.filename, page.displayName });
 		Transform bar = page.progressBar.middle.transform;
 		float p = bar.localScale.x;
 		Assert.True(Microphone.isPlayingCached && page.progressBar.gameObject.activeSelf && p > 0.1f);
