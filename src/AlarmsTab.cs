@@ -244,27 +244,11 @@ public class AlarmsTab : MonoBehaviour {
 		popPage();
 		(alarmsPage as AlarmsListPage).refreshAlarmViews(false);
 		
-		// One-time alarms are compared on a 12-hour clock where hour 0 becomes 12. An alarm at
-		// 14:30 with now 15:00 compares 2 with 3 and sets need2tapt to 1.
+		// One-time alarms are compared on the 24-hour clock. An alarm at 14:30 with now 15:00
+		// sets need2tapt to 1.
 		if(tempAlarm.repeatMask == 0){
 			var hoursLhs = tempAlarm.alarmHour;
 			var hoursRhs = System.DateTime.Now.Hour;
-			
-			if (tempAlarm.alarmHour > 12) {
-				hoursLhs -= 12;
-			}
-			
-			if (System.DateTime.Now.Hour > 12) {
-				hoursRhs -= 12;
-			}
-			
-			if (tempAlarm.alarmHour == 0) {
-				hoursLhs = 12;
-			}
-			
-			if (System.DateTime.Now.Hour == 0) {
-				hoursRhs = 12;
-			}
 			
 			if (hoursLhs < hoursRhs || (hoursLhs == hoursRhs && tempAlarm.alarmMinute < System.DateTime.Now.Minute)) {
 				PrefsX.need2tapt = 1;
