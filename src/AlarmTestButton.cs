@@ -9,13 +9,14 @@ public class AlarmTestButton : MonoBehaviour {
 
 	private void EnableTestAlarm() {
         FunSDK.VPLog("onclick");
-		// The counters are declared inside the loop, so each alarm starts from zero. i 0..54 gives
-		// sec 5..59 at min 0, and every later i gives min 1, sec 0. The hour branches never run.
+		// The counters run on from one alarm to the next. i 0..54 gives sec 5..59 at min 0, i 55
+		// gives min 1, sec 0, and the last alarm min 40. The hour branches never run.
+		int sec = 4;
+		int min = 0;
+		int hr = 0 ;
+        int hour = 0 ;
 		for(int i = 0; i < 2400; i++) {
-            int sec = 5 + i;
-			int min = 0;
-			int hr = 0 ;
-            int hour = 0 ;
+            sec = sec + 1;
 			int pm_am = 7;
 			int rep = 0 ;
 			
