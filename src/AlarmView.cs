@@ -21,7 +21,8 @@ public class AlarmView : MonoBehaviour
 	private bool removeVisible = false;
 	
 	/// <summary>
-	/// Set on a row that a refresh replaced; the list page destroys it when it hides.
+	/// Set on a row that a refresh replaced; it is destroyed at the end of the frame, once any shrink
+	/// tween has ended.
 	/// </summary>
 	public bool deleteAndRemove = false;
 	public int alarmViewIndex;
