@@ -65,11 +65,6 @@ public partial class MenuList : MonoBehaviour
 	
 	public void build()
 	{
-		middle.dimensions = new Vector2(middle.dimensions.x, ENTRY_HEIGHT * entryStrings.Count - FUDGE);
-		bottom.transform.localPosition = new Vector3(bottom.transform.localPosition.x, -ENTRY_HEIGHT * entryStrings.Count + FUDGE, bottom.transform.localPosition.z);
-		bottom.boxCollider.center = new Vector3(bottom.boxCollider.center.x, ENTRY_HEIGHT * entryStrings.Count / 2.0f - FUDGE - 0.085f, bottom.boxCollider.center.z);
-		middle.boxCollider.size = new Vector3(10, ENTRY_HEIGHT * entryStrings.Count - FUDGE, middle.boxCollider.size.z);
-
 		for (int i = 0; i < entries.Count; i++)
 		{
 			entries[i].gameObject.SetActive(false);
@@ -83,6 +78,14 @@ public partial class MenuList : MonoBehaviour
 			AddDynamicEntry("Record New", (int) DynamicContentTypes.RECORD);
 		}
 		
+		middle.dimensions = new Vector2(middle.dimensions.x, ENTRY_HEIGHT * entryStrings.Count - FUDGE);
+		bottom.transform.localPosition = new Vector3(bottom.transform.localPosition.x, -ENTRY_HEIGHT * entryStrings.Count + FUDGE, bottom.transform.localPosition.z);
+		bottom.boxCollider.center = new Vector3(bottom.boxCollider.center.x, ENTRY_HEIGHT * entryStrings.Count / 2.0f - FUDGE - 0.085f, bottom.boxCollider.center.z);
+		middle.boxCollider.size = new Vector3(10, ENTRY_HEIGHT * entryStrings.Count - FUDGE, middle.boxCollider.size.z);
+		
+		int[] ids = entryIDs.ToArray();
+		Array.Sort(entryStrings.ToArray(), ids);
+		entryIDs = new List<int>(ids);
 		entryStrings.Sort();
 		
 		for (int i = 0; i < entryStrings.Count; i++)

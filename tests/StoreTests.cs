@@ -105,6 +105,23 @@ public class StoreTests
 		Assert.NotNull(Go(Store + "DetailsPage"));
 	}
 
+	// Rows given out of order are sorted with their IDs; the background counts the two dynamic rows.
+	[Fact]
+	public void AListSortsItsIDsWithItsNamesAndCountsItsDynamicRows()
+	{
+		Support.Fresh();
+		GameObject holder = Make.Obj("Holder", null);
+		holder.SetActive(false);
+		Make.Obj("AlarmsTab", holder.transform);
+		MenuList list = Make.List("List", Make.Obj("Page", holder.transform).transform, 0, new[] { "Sounds", "Games" }, new[] { 1, 0 });
+		list.dynamicContentEntries = new System.Collections.Generic.List<string>();
+		holder.SetActive(true);
+		Assert.Equal(new[] { "GAMES", "IMPORT NEW", "RECORD NEW", "SOUNDS" }, list.entries.Select(e => e.label.text));
+		Assert.Equal(new[] { 0, (int)DynamicContentTypes.IMPORT, (int)DynamicContentTypes.RECORD, 1 }, list.entryIDs);
+		Assert.Equal(1.3f * 4 - 0.34f, list.middle.dimensions.y, 3);
+		Assert.Equal(1.3f * 4 - 0.34f, list.middle.boxCollider.size.y, 3);
+	}
+
 	static string[] Moments()
 	{
 		return FunSDK.log.Where(l => l.StartsWith("Setting queuedText to: ")).Select(l => l.Substring(23)).ToArray();

@@ -73,7 +73,7 @@ public static class AlarmPages
 		AlarmEditPage page = Page<AlarmEditPage>(tab, pages, "EditPage", "CANCEL", "SAVE");
 		Transform t = page.transform;
 		page.timePicker = TimePicker(t);
-		page.optionsList = Make.List("Options", t, -1, new[] { "Sound", "Name" }, new[] { 1, 0 });
+		page.optionsList = Make.List("Options", t, -1, new[] { "Sound", "Name" }, new[] { 0, 1 });
 		page.lblSound = Make.Text("SoundValue", t, "", 3, -1.3f, -2);
 		page.lblAlarmName = Make.Text("NameValue", t, "", 3, -2.6f, -2);
 		page.tglSnooze = Toggle("Snooze", t, 3, -4.2f);
