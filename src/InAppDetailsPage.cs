@@ -69,7 +69,7 @@ public class InAppDetailsPage : AlarmPageView
 
 	void PreviewContentClicked(int index)
 	{
-		iapPreviews.gameObject.SetActive(false);
+		iapPreviews.gameObject.SetActive(true);
 		Debug.Log ("Previewing " + index);
 		iapPreviews.GetChild(index).gameObject.SetActive(true);
 	}
@@ -85,7 +85,7 @@ public class InAppDetailsPage : AlarmPageView
 		else if (iapPreviews.gameObject.activeSelf)
 		{
 			iapPreviews.gameObject.SetActive(false);
-			iapPreviews.FindChild("PreviewsList").gameObject.SetActive(true);
+			iapPreviews.parent.FindChild("PreviewsList").gameObject.SetActive(true);
 		}
 		else
 		{

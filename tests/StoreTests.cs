@@ -105,6 +105,28 @@ public class StoreTests
 		Assert.NotNull(Go(Store + "DetailsPage"));
 	}
 
+	// A sound pack's preview row shows its preview; BACK closes the preview, then the page.
+	[Fact]
+	public void APreviewRowShowsItsPreviewAndBackClosesItFirst()
+	{
+		Support.Fresh();
+		Support.Start("Clock");
+		Transform details = AlarmsTab.inst.transform.FindChild("alarms_ui/SubPageManager/InAppPurchasesPage/DetailsPage");
+		MenuList list = details.FindChild("Contents/PreviewsList").GetComponent<MenuList>();
+		list.entryStrings.Add("Birds");
+		list.entryIDs.Add(0);
+		PurchaseManager.ShowDetailsPage(PurchaseManager.SOUND_PK_3_PID);
+		GameObject preview = Make.Sprite("BirdsPreview", details.FindChild("Contents/IAPPreviews"), "birds").gameObject;
+		Player.Run(0.1f);
+		Tap(Device.Find(Store + "DetailsPage/Contents/PreviewsList/BIRDS"));
+		Assert.True(preview.activeInHierarchy);
+		Tap(Go(Store + "DetailsPage/BACK"));
+		Assert.False(preview.activeInHierarchy);
+		Assert.NotNull(Go(Store + "DetailsPage/Contents/PreviewsList"));
+		Tap(Go(Store + "DetailsPage/BACK"));
+		Assert.Null(Go(Store + "DetailsPage"));
+	}
+
 	// Rows given out of order are sorted with their IDs; the background counts the two dynamic rows.
 	[Fact]
 	public void AListSortsItsIDsWithItsNamesAndCountsItsDynamicRows()
