@@ -75,6 +75,7 @@ public class ScrollView : InputResponder
 		}
 		else if (payload.transform.position.y >= limitTop)
 		{
+			StopAllCoroutines();
 			StartCoroutine(snapTo(limitTop -0.1f));
 			payload.transform.position = new Vector3(
 				payload.transform.position.x,
@@ -84,6 +85,7 @@ public class ScrollView : InputResponder
 		}
 		else if (payload.transform.position.y <= limitBottom)
 		{
+			StopAllCoroutines();
 			StartCoroutine(snapTo(limitBottom + 0.1f));
 			payload.transform.position = new Vector3(
 				payload.transform.position.x,
