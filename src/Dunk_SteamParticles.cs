@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Drips steam sprites one at a time and thickens the screen cover. Ten seconds after start the
-/// cover is cleared.
+/// Drips steam sprites one at a time and thickens the screen cover. Ten seconds after the cover
+/// last became full (or after start) the cover is cleared.
 /// </summary>
 public class Dunk_SteamParticles : MonoBehaviour {
 	public System.Collections.Generic.List<tk2dSprite> sprites;
@@ -14,7 +14,7 @@ public class Dunk_SteamParticles : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(clearTimer());
+		StartCoroutine("clearTimer");
 	}
 
 	/// <summary>
@@ -78,9 +78,9 @@ public class Dunk_SteamParticles : MonoBehaviour {
 			screenCover.opacity = Mathf.MoveTowards(screenCover.opacity, Dunk_Steam.MAX_OPACITY, .75f*Time.deltaTime);
 			screenCover.setOpacity(screenCover.opacity);
 
-			if(Mathf.Approximately(screenCover.opacity, 1)){
-				StopCoroutine(clearTimer());
-				StartCoroutine(clearTimer());
+			if(Mathf.Approximately(screenCover.opacity, Dunk_Steam.MAX_OPACITY)){
+				StopCoroutine("clearTimer");
+				StartCoroutine("clearTimer");
 			}
 		}
 	}

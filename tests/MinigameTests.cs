@@ -156,11 +156,14 @@ public class MinigameTests
 		Assert.True(c.doingFinale);
 		Assert.Equal(-4f, c.target.transform.position.y);
 		Assert.All(c.deathAnimation.bubbles, b => Assert.True(b.transform.position.y > 15));
-		Player.Run(11.3f - Time.timeSinceLevelLoad);
+		// The cover clears ten seconds after it is full, each time.
+		Player.Run(12.45f - Time.timeSinceLevelLoad);
 		Assert.InRange(cover.opacity, 0f, 0.05f);
 		c.target.timeDisplay.switchToTimer();
 		Player.Run(2.3f);
 		Assert.Equal("0138", Digits(c.target.timeDisplay));
 		Assert.Equal(1f, c.target.timeDisplay.h2.alpha * c.target.timeDisplay.m2.alpha);
+		Player.Run(29.62f - Time.timeSinceLevelLoad);
+		Assert.InRange(cover.opacity, 0f, 0.05f);
 	}
 }
