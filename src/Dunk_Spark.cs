@@ -14,7 +14,7 @@ public class Dunk_Spark : MonoBehaviour
 	{
 		if (moving)
 		{
-			sprite.transform.localScale = new Vector3(sprite.scale.x * (1.0f + (Time.deltaTime * 2.0f)), sprite.scale.y * (1.0f + ( Time.deltaTime * 2.0f)), 0.0f);
+			sprite.transform.localScale = new Vector3(sprite.transform.localScale.x * (1.0f + (Time.deltaTime * 2.0f)), sprite.transform.localScale.y * (1.0f + ( Time.deltaTime * 2.0f)), sprite.transform.localScale.z);
 		}
 	}
 }

@@ -150,6 +150,8 @@ public class MinigameTests
 			Assert.Equal(hit, ball.timeDisplay.totalScore);
 			Assert.Equal(hit, All<Whack_SmokePuff>().Length);
 			Assert.Equal(hit < 3 ? c.targetPositions[hit].position.x : 0, c.target.transform.position.x);
+			Player.Run(0.2f);
+			Assert.All(c.target.GetComponentsInChildren<Dunk_Spark>(), sp => Assert.True(sp.sprite.transform.localScale.x > 1.5f));
 			Player.Run(2);
 			Assert.True(ball.soapAtRest);
 		}
