@@ -9,9 +9,9 @@ public class Whack_SmokePuff : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		tk2dAnimatedSprite sprite = gameObject.GetComponent<tk2dAnimatedSprite>();
-		// Lifetime is frames × fps / maxDuration: 10 frames at 20 fps with maxDuration 1 give 200
+		// Lifetime is frames / (fps / maxDuration): 10 frames at 20 fps with maxDuration 1 give 0.5
 		// s.
-		time = sprite.GetCurrentClip().frames.Length * (sprite.GetCurrentClip().fps / sprite.GetCurrentFrame().maxDuration);
+		time = sprite.GetCurrentClip().frames.Length / (sprite.GetCurrentClip().fps / sprite.GetCurrentFrame().maxDuration);
 
 		// Scale and rise share that lifetime; Update destroys the puff when it runs out.
 		iTween.ScaleTo(gameObject, iTween.Hash ("scale", new Vector3(3f, 4f, 1f), "easetype", "easeInOutBack", "time", time, "oncompletetarget", gameObject, "oncomplete", "onMotionComplete"));

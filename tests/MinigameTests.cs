@@ -96,8 +96,9 @@ public class MinigameTests
 		Device.Tap(Device.Find("Btn" + cup));
 		Device.Tap(Device.Find("Btn" + (cup % 3 + 1)));
 		Assert.Equal(cup, s.userChoice);
-		Player.Run(1.5f);
+		Player.Run(1f);
 		Assert.Single(All<Whack_SmokePuff>());
+		Player.Run(0.5f);
 		Assert.Null(Device.Find("Shuffler/Prize"));
 		Assert.Contains(SoundManager.inst.audio.history, c => c.name == "destroy_clock");
 		Assert.Equal(2f, MinigameController.CurrentDelay);
@@ -148,7 +149,7 @@ public class MinigameTests
 			Device.Drag(ball.gameObject, 0, 6);
 			Player.Run(0.5f);
 			Assert.Equal(hit, ball.timeDisplay.totalScore);
-			Assert.Equal(hit, All<Whack_SmokePuff>().Length);
+			Assert.Single(All<Whack_SmokePuff>());
 			Assert.Equal(hit < 3 ? c.targetPositions[hit].position.x : 0, c.target.transform.position.x);
 			Player.Run(0.2f);
 			Assert.All(c.target.GetComponentsInChildren<Dunk_Spark>(), sp => Assert.True(sp.sprite.transform.localScale.x > 1.5f));
