@@ -230,7 +230,7 @@ public partial class WhackButton : InputResponder {
 				(rowNum-1)*10, 5
 			);
 		
-		_hand.transform.parent = hit.transform;
+		_hand.transform.parent = _obj.transform;
 	
 		// The hand grows 30% in 0.25 s, then moves to (xForce, yForce) in its parent's space after
 		// the same 0.25 s.

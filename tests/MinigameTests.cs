@@ -39,6 +39,12 @@ public class MinigameTests
 		Assert.Equal(0.3f, Music(), 2);
 		Player.Run(8);
 		Assert.Equal("0010", Digits(time));
+
+		// The shake total is zeroed by now: a weak tap's hand goes with its hammer.
+		int hands = All<tk2dAnimatedSprite>().Count(s => s.name == "Hand");
+		Device.Tap(Device.Find("Button4"));
+		Player.Run(1);
+		Assert.Equal(hands, All<tk2dAnimatedSprite>().Count(s => s.name == "Hand"));
 	}
 
 	[Fact]
