@@ -99,7 +99,7 @@ public partial class WhackButton : InputResponder {
 		// Two upward pushes of 1200, the second applied 0.25 below centre with ±10% horizontal
 		// jitter, plus a ±25 impulse spin against the throw direction.
 		objBody.AddForce (new Vector3(heading.x * 3f, 1200f, 0), ForceMode.Force);
-		objBody.AddForceAtPosition (new Vector3((Random.Range (0.9f, 1.1f)) * heading.x * 3f, 1200f, 0f), -.25f * objBody.transform.up, ForceMode.Force);
+		objBody.AddForceAtPosition (new Vector3((Random.Range (0.9f, 1.1f)) * heading.x * 3f, 1200f, 0f), objBody.transform.position - .25f * objBody.transform.up, ForceMode.Force);
 		objBody.AddTorque (new Vector3(0f, 0f, heading.x > 0? -25 : 25), ForceMode.Impulse);
 
 		// Adds one force against gravity scaled by mass, in the body's own frame.

@@ -26,6 +26,7 @@ public class MinigameTests
 		Assert.Equal(popped + 1, thrown.Length);
 		Rigidbody body = thrown[0];
 		Assert.Equal(1200f, body.forces[0].y);
+		Assert.True(body.forcePositions[0] == body.transform.position + new Vector3(0, -0.25f, 0));
 		Assert.Equal(thrown.Length, SoundManager.inst.audio.history.Count(c => c.name == "coffee"));
 
 		Input.acceleration += new Vector3(Whack_TimeDisplay.ACCUM_THRESHOLD, 0, 0);
