@@ -51,12 +51,12 @@ public partial class Monte_CupShuffler : MonoBehaviour {
 		
 		for(int i = 0; i < 6; i++){
 			do{
-				// The int overload excludes 33, so draws are 12..32. Multiples of ten are drawn
-				// again, and only 12, 13, 21, 23, 31 and 32 trigger a swap.
+				// The int overload excludes 33, so draws are 12..32. 14-19, 22, 24-29 and multiples
+				// of ten are drawn again, so each round is one of the swaps 12, 13, 21, 23, 31 and 32.
 				rand = Random.Range (12,33);
-			} while((rand < 14 && rand > 13) 
-			        || (rand < 24 && rand > 23)
-			        || (rand < 34 && rand > 33)
+			} while((rand < 20 && rand > 13) 
+			        || (rand < 23 && rand > 21)
+			        || (rand < 30 && rand > 23)
 			        || rand % 10 == 0 || rand == prizePosition);
 			
 			// prizePosition becomes the second digit of the swap: 13 gives 3, 21 gives 1.

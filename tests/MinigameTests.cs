@@ -89,7 +89,11 @@ public class MinigameTests
 		Device.Tap(Device.Find("Btn1"));
 		Assert.Equal(0, s.userChoice);
 		Device.Tap(Device.Find("StartButton"));
-		Player.Run(7.5f);
+		// Each of the six rounds swaps two cups: mid-round they are off the cups' row.
+		Player.Run(1.3f);
+		for (int i = 0; i < 6; i++, Player.Run(0.9f))
+			Assert.Equal(2, new[] { s.cup1, s.cup2, s.cup3 }.Count(c => c.transform.position.y != -2));
+		Player.Run(0.8f);
 		return s;
 	}
 
