@@ -26,6 +26,7 @@ public class MinigameTests
 		Assert.Equal(popped + 1, thrown.Length);
 		Rigidbody body = thrown[0];
 		Assert.Equal(1200f, body.forces[0].y);
+		Assert.True(body.forcePositions[0] == body.transform.position + new Vector3(0, -0.25f, 0));
 		Assert.Equal(thrown.Length, SoundManager.inst.audio.history.Count(c => c.name == "coffee"));
 
 		Input.acceleration += new Vector3(Whack_TimeDisplay.ACCUM_THRESHOLD, 0, 0);
@@ -39,6 +40,12 @@ public class MinigameTests
 		Assert.Equal(0.3f, Music(), 2);
 		Player.Run(8);
 		Assert.Equal("0010", Digits(time));
+
+		// The shake total is zeroed by now: a weak tap's hand goes with its hammer.
+		int hands = All<tk2dAnimatedSprite>().Count(s => s.name == "Hand");
+		Device.Tap(Device.Find("Button4"));
+		Player.Run(1);
+		Assert.Equal(hands, All<tk2dAnimatedSprite>().Count(s => s.name == "Hand"));
 	}
 
 	[Fact]
@@ -82,7 +89,11 @@ public class MinigameTests
 		Device.Tap(Device.Find("Btn1"));
 		Assert.Equal(0, s.userChoice);
 		Device.Tap(Device.Find("StartButton"));
-		Player.Run(7.5f);
+		// Each of the six rounds swaps two cups: mid-round they are off the cups' row.
+		Player.Run(1.3f);
+		for (int i = 0; i < 6; i++, Player.Run(0.9f))
+			Assert.Equal(2, new[] { s.cup1, s.cup2, s.cup3 }.Count(c => c.transform.position.y != -2));
+		Player.Run(0.8f);
 		return s;
 	}
 
@@ -96,8 +107,9 @@ public class MinigameTests
 		Device.Tap(Device.Find("Btn" + cup));
 		Device.Tap(Device.Find("Btn" + (cup % 3 + 1)));
 		Assert.Equal(cup, s.userChoice);
-		Player.Run(1.5f);
+		Player.Run(1f);
 		Assert.Single(All<Whack_SmokePuff>());
+		Player.Run(0.5f);
 		Assert.Null(Device.Find("Shuffler/Prize"));
 		Assert.Contains(SoundManager.inst.audio.history, c => c.name == "destroy_clock");
 		Assert.Equal(2f, MinigameController.CurrentDelay);
@@ -148,19 +160,24 @@ public class MinigameTests
 			Device.Drag(ball.gameObject, 0, 6);
 			Player.Run(0.5f);
 			Assert.Equal(hit, ball.timeDisplay.totalScore);
-			Assert.Equal(hit, All<Whack_SmokePuff>().Length);
+			Assert.Single(All<Whack_SmokePuff>());
 			Assert.Equal(hit < 3 ? c.targetPositions[hit].position.x : 0, c.target.transform.position.x);
+			Player.Run(0.2f);
+			Assert.All(c.target.GetComponentsInChildren<Dunk_Spark>(), sp => Assert.True(sp.sprite.transform.localScale.x > 1.5f));
 			Player.Run(2);
 			Assert.True(ball.soapAtRest);
 		}
 		Assert.True(c.doingFinale);
 		Assert.Equal(-4f, c.target.transform.position.y);
 		Assert.All(c.deathAnimation.bubbles, b => Assert.True(b.transform.position.y > 15));
-		Player.Run(11.3f - Time.timeSinceLevelLoad);
+		// The cover clears ten seconds after it is full, each time.
+		Player.Run(12.45f - Time.timeSinceLevelLoad);
 		Assert.InRange(cover.opacity, 0f, 0.05f);
 		c.target.timeDisplay.switchToTimer();
 		Player.Run(2.3f);
 		Assert.Equal("0138", Digits(c.target.timeDisplay));
 		Assert.Equal(1f, c.target.timeDisplay.h2.alpha * c.target.timeDisplay.m2.alpha);
+		Player.Run(29.62f - Time.timeSinceLevelLoad);
+		Assert.InRange(cover.opacity, 0f, 0.05f);
 	}
 }
