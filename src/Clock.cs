@@ -87,7 +87,7 @@ public class Clock : MonoBehaviour
 		minute = currentTime.Minute;
 		second = currentTime.Second;
 
-		dayOfWeek = (int) 6 - (int) currentTime.DayOfWeek + 1;
+		dayOfWeek = 6 - (int) currentTime.DayOfWeek + 1;
 
 		dayOfMonth = currentTime.Day;
 		month = currentTime.Month - 1; // zero indexed

@@ -34,8 +34,8 @@ public class Dunk_Ball : InputResponder
 
 	void Start()
 	{
-		BIGGEST_SCALE  = (float) 2.2 / BasicCamera.getAspect();
-		SMALLEST_SCALE = (float) 1.5 / BasicCamera.getAspect();
+		BIGGEST_SCALE  = 2.2f / BasicCamera.getAspect();
+		SMALLEST_SCALE = 1.5f / BasicCamera.getAspect();
 		
 		DRAG_Y_LIMIT = BasicCamera.screenCenter.y - 3.4f;
 		SoapStartY = BasicCamera.screenCenter.y - 1.1f;

@@ -37,8 +37,8 @@ public class ListEntry : InputResponder
 	
 	public override void onClick(KeyCode k)
 	{
-		screenWidth = (int) (BasicCamera.inst.GetComponent<tk2dCamera>().mainCamera.rect.width * (float) Screen.width);
-		screenHeight = (int) (BasicCamera.inst.GetComponent<tk2dCamera>().mainCamera.rect.height * (float) Screen.height);
+		screenWidth = (int) (BasicCamera.inst.GetComponent<tk2dCamera>().mainCamera.rect.width * Screen.width);
+		screenHeight = (int) (BasicCamera.inst.GetComponent<tk2dCamera>().mainCamera.rect.height * Screen.height);
 		
 		width = 10.0f * screenWidth / (BasicCamera.CURRENT_RESOLUTION.x * 2.0f);
 		height = 1.3f * screenHeight / (BasicCamera.CURRENT_RESOLUTION.y * 2.0f);

@@ -90,7 +90,7 @@ public partial class MenuList : MonoBehaviour
 		
 		for (int i = 0; i < entryStrings.Count; i++)
 		{
-			ListEntry entry = entries.Find((ListEntry e) => (int) i == e.index);
+			ListEntry entry = entries.Find((ListEntry e) => i == e.index);
 			
 			if (!entry)
 			{

@@ -311,7 +311,7 @@ public class PurchaseManager : MonoBehaviour
 				GameObject buyButton = (GameObject)Instantiate(Resources.Load("BuyButton"));
 				buyButton.GetComponent<IAPItem>().Initialize(product.title, product.price, product.productIdentifier, product.productIdentifier);
 				buyButton.transform.parent = AlarmsTab.inst.transform.FindChild("alarms_ui/SubPageManager/InAppPurchasesPage/Contents");
-				buyButton.transform.localPosition = new Vector3(0.0f, (0.754f - (float)updateY * 2.82f), 0.0f);
+				buyButton.transform.localPosition = new Vector3(0.0f, (0.754f - updateY * 2.82f), 0.0f);
 
 				++updateY;
 			}
