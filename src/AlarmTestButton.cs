@@ -17,8 +17,6 @@ public class AlarmTestButton : MonoBehaviour {
         int hour = 0 ;
 		for(int i = 0; i < 2400; i++) {
             sec = sec + 1;
-			int pm_am = 7;
-			int rep = 0 ;
 			
             string name = "t " + (i);
 			

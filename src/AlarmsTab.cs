@@ -94,8 +94,6 @@ public class AlarmsTab : MonoBehaviour {
 	public void pushPage(PageView newPage, bool animated) {
 		if (transitionActive) return;
 		
-		int future_to = pageStack.Count;
-		
 		if (pageStack.Count > 0) {
 			// make the old page slide off screen
 			pageStack[pageStack.Count - 1].transform.position = Camera.main.transform.position.setZ(-23);

@@ -32,7 +32,6 @@ public class InAppDetailsPage : AlarmPageView
 			for (int i = 0; i < iapPreviews.childCount; i++)
 			{
 				GameObject obj = iapPreviews.GetChild(i).gameObject;
-				Bounds b = tk2dUtils.GetBounds(obj);
 				ListEntry listEntry = previewsList.entries[i];
 				InputResponder btn = obj.AddComponent<InputResponder>();
 				btn.drawOutline = false;

@@ -131,7 +131,7 @@ public class RecordView : AlarmPageView
 	private void onClipSaved(AudioClip clip)
 	{
 		PlayerPrefs.SetString("CustomFileName", "");
-		string rs = Microphone.SaveClip(clip, "Custom", onFinishedSavingClip);
+		Microphone.SaveClip(clip, "Custom", onFinishedSavingClip);
 		gameObject.SetActive(false);
 	}
 }

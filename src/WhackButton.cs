@@ -120,7 +120,6 @@ public partial class WhackButton : InputResponder {
 		tk2dAnimatedSprite sprite = coffee.GetComponent<tk2dAnimatedSprite>();
 
 		float xForce =200;
-		float yForce = 150;
 		float handify = 30;
 
 		// A button left of x 0 mirrors both the hand push and the hand offset.

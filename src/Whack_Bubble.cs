@@ -18,12 +18,10 @@ public class Whack_Bubble : MonoBehaviour {
 		if(!initial)
 			transform.position = new Vector3(Random.Range(-16f, -1f), -12, 1f);
 
-		float _speed = speed;
-
 		MoveOverTime move = gameObject.AddComponent<MoveOverTime>();
 		move.moveRelative = false;
 		// Maps speed 2..20 onto a duration of 1..3 s: speed 11 gives 2 s.
-		move.duration = (_speed-2)*(3-1)/(20-2)+1;
+		move.duration = (speed-2)*(3-1)/(20-2)+1;
 		
 		Vector3 _vec = transform.position;
 		_vec.y = 12;

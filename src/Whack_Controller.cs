@@ -53,8 +53,6 @@ public class Whack_Controller : MinigameController {
 		int i = 0;
 		int j = 0;
 
-		int lastY = 0;
-		
 		while(true){
 			i++;
 			if(i == 15){
@@ -73,8 +71,6 @@ public class Whack_Controller : MinigameController {
 				SoundManager.playSound(SoundManager_Whack.inst_whack.sndCoffee);
 
 				whackButtons[j].alarmPop();
-
-				lastY = j;
 
 				j++;
 			

@@ -12,20 +12,6 @@ namespace UnityEngine
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
-		public void SetMinMax(Vector3 min, Vector3 max)
-		{
-			extents = (max - min) * 0.5f;
-			center = min + extents;
-		}
-
-		public void Encapsulate(Vector3 p)
-		{
-			Vector3 lo = min, hi = max;
-			SetMinMax(new Vector3(Mathf.Min(lo.x, p.x), Mathf.Min(lo.y, p.y), Mathf.Min(lo.z, p.z)),
-				new Vector3(Mathf.Max(hi.x, p.x), Mathf.Max(hi.y, p.y), Mathf.Max(hi.z, p.z)));
-		}
-		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-
 		public bool Contains(Vector3 p)
 		{
 			Vector3 lo = min, hi = max;
