@@ -176,7 +176,7 @@ public class Dunk_Ball : InputResponder
 		
 		gravity = -throwHelper.getThrowVelocity() * Screen.height / (2 * Camera.main.orthographicSize);
 		
-		if (gravity < -25000f || gravity > -2000f)
+		if (gravity < Dunk_AnimationManager.MIN_THROW || gravity > Dunk_AnimationManager.MAX_THROW)
 		{
 			reset();
 			return;

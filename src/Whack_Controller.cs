@@ -97,7 +97,7 @@ public class Whack_Controller : MinigameController {
 		iTween.Stop(SoundManager.inst.gameObject);
 		iTween.ValueTo (SoundManager.inst.gameObject, iTween.Hash (
 			"from", SoundManager.inst.audio.volume, 
-			"to", .3f, 
+			"to", MINIMUM_VOLUME, 
 			"onupdate", "setVolume", 
 			"time", 2, 
 			"easetype", iTween.EaseType.linear,
