@@ -237,25 +237,25 @@ public class AlarmController : MonoBehaviour {
 	/// Each removal is guarded, so a name missing from any collection is ignored.
 	/// recordedsoundnames.txt is not rewritten here.
 	/// </summary>
-	public static void DeleteRecordedSound(string fpIndex) {
-		Dispatcher.LogToConsole("Alarm Controller deleting recorded sound " + fpIndex);
+	public static void DeleteRecordedSound(string fpSoundName) {
+		Dispatcher.LogToConsole("Alarm Controller deleting recorded sound " + fpSoundName);
 		
 		// delete from keys to _recordedSoundNames dictionary
-		if (_recordedSoundNames != null && _recordedSoundNames.ContainsKey("frozen:" + fpIndex))
-			_recordedSoundNames.Remove("frozen:" + fpIndex);
+		if (_recordedSoundNames != null && _recordedSoundNames.ContainsKey("frozen:" + fpSoundName))
+			_recordedSoundNames.Remove("frozen:" + fpSoundName);
 		
-		if (_recordedSoundNames != null && _recordedSoundNames.ContainsKey(fpIndex + " (custom)"))
-			_recordedSoundNames.Remove(fpIndex + " (custom)");
+		if (_recordedSoundNames != null && _recordedSoundNames.ContainsKey(fpSoundName + " (custom)"))
+			_recordedSoundNames.Remove(fpSoundName + " (custom)");
 		
 		
 		// remove from _recordedSoundFilenames array
-		if (_recordedSoundFilenames != null && _recordedSoundFilenames.Contains(fpIndex))
-			_recordedSoundFilenames.Remove(fpIndex);
+		if (_recordedSoundFilenames != null && _recordedSoundFilenames.Contains(fpSoundName))
+			_recordedSoundFilenames.Remove(fpSoundName);
 		
 		
 		// Remove from dynamic alarm names
-		if (dynamicAlarmNames != null && dynamicAlarmNames.ContainsKey(fpIndex))
-			dynamicAlarmNames.Remove(fpIndex);
+		if (dynamicAlarmNames != null && dynamicAlarmNames.ContainsKey(fpSoundName))
+			dynamicAlarmNames.Remove(fpSoundName);
 		
 	}
 	

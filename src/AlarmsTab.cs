@@ -182,34 +182,34 @@ public class AlarmsTab : MonoBehaviour {
 		Alarm.SaveAlarms();
 		AlarmController.ScheduleAllAlarms(false);
 		PrefsX.numSetAlarm += 1;
-		int fpAlarmCount = 0;
+		int lAlarmCount = 0;
 		
 		// Counted after the copy-back: enabled alarms whose sound is neither "" nor "none".
 		foreach(Alarm at in Alarm.alarmsList){
 			if (at.alarmEnabled){
 				if (at.alarmSound != "" && at.alarmSound != "none"){
-					fpAlarmCount += 1;
+					lAlarmCount += 1;
 				}
 			}
 		}
 		
-		bool fpShowSoundAlert = fpAlarmCount == 2;
+		bool lShowSoundAlert = lAlarmCount == 2;
 		
-		bool fpShowVoiceTip = false;
+		bool lShowVoiceTip = false;
 		// Tip frequency depends on the count. With one alarm the tip shows when numSetAlarm is a
 		// multiple of 9; above four alarms it never shows.
-		switch (fpAlarmCount) {
+		switch (lAlarmCount) {
 			case 1:
-				fpShowVoiceTip = PrefsX.numSetAlarm % 9 == 0;
+				lShowVoiceTip = PrefsX.numSetAlarm % 9 == 0;
 				break;
 			case 2:
-				fpShowVoiceTip = PrefsX.numSetAlarm % 13 == 0 && PrefsX.numSetAlarm - PrefsX.numSet2Alarm < 3;
+				lShowVoiceTip = PrefsX.numSetAlarm % 13 == 0 && PrefsX.numSetAlarm - PrefsX.numSet2Alarm < 3;
 				break;
 			case 3:
-				fpShowVoiceTip = PrefsX.numSetAlarm % 15 == 0;
+				lShowVoiceTip = PrefsX.numSetAlarm % 15 == 0;
 				break;
 			case 4:
-				fpShowVoiceTip = PrefsX.numSetAlarm % 25 == 0;
+				lShowVoiceTip = PrefsX.numSetAlarm % 25 == 0;
 				break;
 			default:
 				break;
@@ -217,12 +217,12 @@ public class AlarmsTab : MonoBehaviour {
 		
 		
 		// The tip is only logged, and it takes precedence over the two-sound dialog.
-		if (fpShowVoiceTip) {
-			string fpMessage = "Since you've set more than one alarm sound, your Voices alarm sounds will not play.";
+		if (lShowVoiceTip) {
+			string lMessage = "Since you've set more than one alarm sound, your Voices alarm sounds will not play.";
 			
-			Dispatcher.LogToConsole(fpMessage);
+			Dispatcher.LogToConsole(lMessage);
 			
-		} else if (fpShowSoundAlert) {
+		} else if (lShowSoundAlert) {
 			
 			string[] choices;
 			if (PrefsX.voiceAdvice.BumpedCounterIsDivisibleBy(2)) {

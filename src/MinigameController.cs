@@ -58,14 +58,14 @@ public class MinigameController : MonoBehaviour {
 	/// </summary>
 	public static void minigameCompleted(float delay, int gameType, int playerErrorCount){
 
-		inst.StartCoroutine(inst.cg(delay));
+		inst.StartCoroutine(inst.fadeInMusic(delay));
 	}
 
 	/// <summary>
 	/// After the delay the music drops to MINIMUM_VOLUME (0.3) and ramps linearly to desiredVolume
 	/// over 2 s. setVolume is called on this object each step.
 	/// </summary>
-	IEnumerator cg(float delay){
+	IEnumerator fadeInMusic(float delay){
 		CurrentDelay = delay;
 		FunSDK.VPLog ("Delay: " + CurrentDelay);
 		yield return new WaitForSeconds(delay);
