@@ -93,7 +93,7 @@ public class AlarmView : MonoBehaviour
 		removeVisible = rv;
 		btnRemove.enabled = btnEdit.enabled && removeVisible;
 		btnBack.enabled = btnEdit.enabled && removeVisible;
-		iTweener.MoveToLocalIfNot(gameObject, new Vector3(removeVisible ? -1.66f : 0.0f, 0.0f, 0.0f), 0.32f, Descriptor.EaseOutQuad);
+		iTweener.MoveToLocalIfNot(gameObject, new Vector3(removeVisible ? -1.66f : 0.0f, 0.0f, 0.0f), 0.32f, iTween.EaseType.easeOutQuad);
 	}
 	
 	public void removeAlarm()

@@ -1,6 +1,0 @@
-/// <summary>
-/// Easing curves iTweener can ask for.
-/// </summary>
-public enum Descriptor {
-	EaseOutQuad
-}
