@@ -112,16 +112,15 @@ public class SoundTests : System.IDisposable
 	[Fact]
 	public void TheRecordPagePlaysItsClipWhileTheBarAdvancesAndTypingNamesIt()
 	{
-		Documents();
+		File.WriteAllBytes(Documents() + "/recordedsounds/Custom.wav", new byte[48000]);
 		Support.Start("Clock");
 		OpenSoundPage();
 		RecordView page = (RecordView)AlarmsTab.inst.recordPage;
-		page.filename = "rec2.wav";
 		Support.Tap(Recorded + "RECORD NEW SOUND");
 		Support.Tap(Support.Pages + "RecordPage/TextFieldButton");
 		TouchScreenKeyboard.Type("Morning");
 		Support.Tap(Support.Pages + "RecordPage/Play");
-		Assert.Equal(new[] { "rec2.wav", "Morning" }, new[] { page.filename, page.displayName });
+		Assert.Equal(new[] { "Custom.wav", "Morning" }, new[] { page.filename, page.displayName });
 		Transform bar = page.progressBar.middle.transform;
 		float p = bar.localScale.x;
 		Assert.True(Microphone.isPlayingCached && page.progressBar.gameObject.activeSelf && p > 0.1f);

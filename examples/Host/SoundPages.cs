@@ -60,6 +60,7 @@ public static class SoundPages
 	public static RecordView RecordPage(AlarmsTab tab, Transform pages)
 	{
 		RecordView page = AlarmPages.Page<RecordView>(tab, pages, "RecordPage", "BACK", null);
+		page.filename = "Custom.wav"; // the file onClipSaved saves: SaveClip(clip, "Custom", ...)
 		Transform t = page.transform;
 		page.btnRecord = Make.Button("Record", Make.Obj("Controls", t).transform, "RECORD", -2, 0);
 		page.btnPlay = Make.Button("Play", t, "PLAY", 2, 0);
