@@ -35,7 +35,7 @@ public class AlarmTests
 		Func<Alarm, double> hours = a => AlarmMathUtil.GetTimeToNextOccurance(a).TotalHours;
 		Assert.InRange(hours(new Alarm { alarmHour = later.Hour, alarmMinute = later.Minute }), 0.48, 0.5);
 		Assert.InRange(hours(new Alarm { alarmHour = earlier.Hour, alarmMinute = earlier.Minute }), 23.48, 23.5);
-		int inTwoDays = 1 << (int)now.AddDays(2).DayOfWeek;
+		int inTwoDays = 1 << (int)earlier.AddDays(2).DayOfWeek;
 		Assert.InRange(hours(new Alarm { alarmHour = earlier.Hour, alarmMinute = earlier.Minute, repeatMask = 128 + inTwoDays }), 47.48, 47.5);
 		Assert.InRange(hours(new Alarm { alarmHour = earlier.Hour, alarmMinute = earlier.Minute, repeatMask = 1 << (int)earlier.DayOfWeek }), 24 * 7 - 0.52, 24 * 7 - 0.5);
 	}
